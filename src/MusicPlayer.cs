@@ -73,6 +73,27 @@ public class MusicPlayer : MonoBehaviour {
 	
 	public static string str;//store the name of the last touch object
 	
+	// Each channel is an AudioSource on an object of its own, so sorce.audio finds that channel.
+	void Awake() {
+		footsteps=channel("footsteps");
+		landdrophard=channel("landdrophard");
+		landdroplight=channel("landdroplight");
+		ride=channel("ride");
+		board=channel("board");
+		bump=channel("bump");
+		skid=channel("skid");
+		mission=channel("mission");
+		button=channel("button");
+		source_menu=channel(name_sorce_menu);
+		source_shop=channel(name_sorce_shop);
+	}
+	
+	AudioSource channel(string n) {
+		GameObject o=new GameObject(n);
+		o.transform.parent=transform;
+		return o.AddComponent<AudioSource>();
+	}
+	
 	void Start() {
 		// A home instance looks up no scene objects, and its LateUpdate does nothing, so it can
 		// sit in a scene with no skateboard.

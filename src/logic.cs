@@ -336,6 +336,9 @@ public class logic : MonoBehaviour {
 		// 10.
 		if ( letsgo){
 			if ( ! player.button.isPlaying){
+				PlayerPrefs.SetInt("park_no", UIGlobal.park_no);
+				PlayerPrefs.SetInt("skate_no", UIGlobal.skate_no);
+				PlayerPrefs.Save();
 				if ( CourseGlobal.course){
 					Global.LoadLevel("unity02");
 				}else{

@@ -21,6 +21,8 @@ namespace UnityEngine {
 		// host: what the game reported and whether it asked to quit.
 		public static readonly List<Exception> errors = new List<Exception>();
 		public static bool quit;
+		// host: every object in the loaded scenes, in creation order.
+		public static List<GameObject> Objects() => new List<GameObject>(objects);
 		public static float frameTime = 1f / 48f;
 
 		// host: a scene builder creates the scene's objects; Awake and OnEnable run once it returns.
@@ -72,7 +74,7 @@ namespace UnityEngine {
 		public static void Reset() {
 			objects.Clear(); toDestroy.Clear(); scenes.Clear(); resources.Clear(); nextFrame.Clear(); errors.Clear();
 			pendingLevel = null; pendingAsync = null; quit = false;
-			Time.Reset(); Input.EndFrame(); Application.loadedLevelName = null;
+			Time.Reset(); Input.EndFrame(); Physics.Reset(); Application.loadedLevelName = null;
 		}
 
 		internal static void Report(Exception e) { errors.Add(e); Console.Error.WriteLine(e); }

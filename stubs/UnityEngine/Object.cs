@@ -110,6 +110,11 @@ namespace UnityEngine {
 			foreach (Component c in components) if (c is T t) return t;
 			return null;
 		}
+		public T[] GetComponents<T>() where T : Component {
+			List<T> list = new List<T>();
+			foreach (Component c in components) if (c is T t) list.Add(t);
+			return list.ToArray();
+		}
 		public T AddComponent<T>() where T : Component, new() {
 			T c = new T();
 			c.go = this;

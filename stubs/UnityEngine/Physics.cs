@@ -85,6 +85,8 @@ namespace UnityEngine {
 		static Dictionary<(Collider, Collider), Collision> touching = new Dictionary<(Collider, Collider), Collision>();
 		static HashSet<(Collider, Collider)> overlapping = new HashSet<(Collider, Collider)>();
 
+		internal static void Reset() { touching.Clear(); overlapping.Clear(); }
+
 		static bool Live(Collider c) => c && c.enabled && c.go.activeInHierarchy;
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) {
