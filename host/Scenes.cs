@@ -18,7 +18,4 @@ public static partial class Scenes {
 		Build.Add<loading>(Build.Obj("loading"));
 	}
 
-	static void Home() { Build.Begin(); /* menu scene: host/Menu.cs */ }
-	static void Park(int park) { Build.Begin(); /* park scenes: host/Parks.cs */ }
-	static void Resources() { }
 }

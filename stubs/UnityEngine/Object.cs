@@ -170,6 +170,7 @@ namespace UnityEngine {
 		public void RotateAroundLocal(Vector3 axis, float angle) => localRotation = lrot * Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis);
 		public void Translate(Vector3 translation) => position += rotation * translation;
 		public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
+		public Transform Find(string name) => children.Find(c => c.go.name == name);
 		internal override void OnCloned() { par = null; children = new List<Transform>(); }
 	}
 
