@@ -38,6 +38,7 @@ namespace UnityEngine {
 		public static void LoadNow(string name) { pendingLevel = name; LoadPending(); }
 		// host: runs one frame of frameTime seconds of real time.
 		public static void Frame() {
+			Time.frameCount++;
 			foreach (Action a in nextFrame.ToArray()) { nextFrame.Remove(a); Guard(a); }
 			foreach (MonoBehaviour mb in Behaviours())
 				if (!mb.started && mb.awoken && mb.enabled && mb.go.activeInHierarchy) { mb.started = true; Messages.Send(mb, "Start"); }
@@ -107,6 +108,9 @@ namespace UnityEngine {
 		}
 
 		internal static void StepCoroutine(MonoBehaviour mb, Coroutine c) {
+			// A routine resumes once a frame: not again in the frame it started or last ran.
+			if (c.frame == Time.frameCount) return;
+			c.frame = Time.frameCount;
 			object wait = c.routine.Current;
 			if (wait is AsyncOperation op && !op.isDone) return;
 			bool more;
@@ -259,11 +263,12 @@ namespace UnityEngine {
 		internal static double now, fixedTime;
 		internal static float delta, realtime;
 		internal static bool inFixed;
+		public static int frameCount { get; internal set; }
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
 		public static float deltaTime => inFixed ? fixedDeltaTime : delta;
 		public static float time => (float)(inFixed ? fixedTime : now);
-		internal static void Reset() { now = fixedTime = 0; delta = realtime = 0; timeScale = 1; fixedDeltaTime = 0.02f; }
+		internal static void Reset() { now = fixedTime = 0; delta = realtime = 0; frameCount = 0; timeScale = 1; fixedDeltaTime = 0.02f; }
 	}
 
 	public class YieldInstruction { }

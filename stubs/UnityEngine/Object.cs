@@ -60,7 +60,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Coroutine : YieldInstruction { internal IEnumerator routine; }
+	public class Coroutine : YieldInstruction { internal IEnumerator routine; internal int frame = -1; }
 
 	public class MonoBehaviour : Behaviour {
 		internal bool awoken, started, enableCalled;
