@@ -267,7 +267,8 @@ namespace UnityEngine {
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
 		public static float deltaTime => inFixed ? fixedDeltaTime : delta;
-		public static float time => (float)(inFixed ? fixedTime : now);
+		public static float time => (float)Now;
+		internal static double Now => inFixed ? fixedTime : now;
 		internal static void Reset() { now = fixedTime = 0; delta = realtime = 0; frameCount = 0; timeScale = 1; fixedDeltaTime = 0.02f; }
 	}
 

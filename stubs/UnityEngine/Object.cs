@@ -67,8 +67,9 @@ namespace UnityEngine {
 		internal List<(string method, double due, float rate)> invokes = new List<(string, double, float)>();
 		internal List<Coroutine> coroutines = new List<Coroutine>();
 
-		public void Invoke(string methodName, float time) => invokes.Add((methodName, Time.time + time, -1));
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add((methodName, Time.time + time, repeatRate));
+		// Due times are kept in the engine's double clock, so calls made a frame apart fall due a frame apart.
+		public void Invoke(string methodName, float time) => invokes.Add((methodName, Time.Now + time, -1));
+		public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add((methodName, Time.Now + time, repeatRate));
 		public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
 		public bool IsInvoking() => invokes.Count > 0;
 		public bool IsInvoking(string methodName) => invokes.Exists(i => i.method == methodName);
