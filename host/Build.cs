@@ -73,6 +73,7 @@ public static class Build {
 		foreach (GameObject g in scene.ToArray())
 			foreach (MonoBehaviour mb in g.GetComponents<MonoBehaviour>())
 				foreach (FieldInfo f in mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) {
+					if (f.IsDefined(typeof(HideInInspector))) continue;
 					if (f.FieldType.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType.GetElementType())) {
 						Array a = (Array)f.GetValue(mb);
 						if (a == null) f.SetValue(mb, a = Array.CreateInstance(f.FieldType.GetElementType(), 0));

@@ -33,6 +33,16 @@ public static class App {
 	// A save file of its own for a test that restarts the app.
 	public static string NewSave() => Path.Combine(Path.GetTempPath(), "skate-" + Guid.NewGuid().ToString("N") + ".save");
 
+	// A save file holding these keys, and the app's gem count beside it.
+	public static string Saved(int gems, params (string key, int value)[] prefs) {
+		string save = NewSave();
+		PlayerPrefs.Open(save);
+		foreach ((string key, int value) in prefs) PlayerPrefs.SetInt(key, value);
+		PlayerPrefs.Save();
+		File.WriteAllText(save + ".gems", gems.ToString());
+		return save;
+	}
+
 	// Starts the app (save null: nothing saved before, kept in memory) and runs until the first page shows.
 	public static void Start(string save = null) {
 		FreshStatics();

@@ -1,21 +1,10 @@
 // The menu jobs, each driven through the start program's commands on the "home" scene.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests {
-	// A save file holding these keys, and the app's gem count beside it.
-	static string Saved(int gems, params (string key, int value)[] prefs) {
-		string save = App.NewSave();
-		PlayerPrefs.Open(save);
-		foreach ((string key, int value) in prefs) PlayerPrefs.SetInt(key, value);
-		PlayerPrefs.Save();
-		File.WriteAllText(save + ".gems", gems.ToString());
-		return save;
-	}
-
 	// The text the screen shows for that name, or null.
 	static string Shown(string name) {
 		foreach (string line in Host.Screenshot().Split('\n'))
@@ -105,7 +94,7 @@ public class MenuTests {
 
 	[Fact]
 	public void ChooseABoard() {
-		App.Start(Saved(0, ("skate_gotten", 1 | 1 << 3 | 1 << 5)));
+		App.Start(App.Saved(0, ("skate_gotten", 1 | 1 << 3 | 1 << 5)));
 		App.Do("wait 1", "tap buttoncentter_play", "wait 0.3");
 		Assert.Equal(3, UIGlobal.page);
 		App.Do("tap changepark", "wait 0.3");
@@ -131,7 +120,7 @@ public class MenuTests {
 
 	[Fact]
 	public void BuyABoard() {
-		App.Start(Saved(20));
+		App.Start(App.Saved(20));
 		App.Do("wait 1", "tap buttoncentter_play", "wait 0.3", "tap changepark", "wait 0.3", "tap arrowR", "tap arrowR", "wait 0.2");
 		Assert.Equal("4000", Shown("skateprice_text"));
 		App.Do("tap buyboard", "wait 0.3");
@@ -151,7 +140,7 @@ public class MenuTests {
 	public void ChooseAndBuyAPark() {
 		List<(string, int)> missions = new List<(string, int)>();
 		for (int m = 1; m <= 15; m++) missions.Add(("mission_1_" + m, 1));
-		App.Start(Saved(50, missions.ToArray()));
+		App.Start(App.Saved(50, missions.ToArray()));
 		App.Do("wait 1", "tap buttoncentter_play", "wait 0.3");
 		Assert.Equal("PARK 1", Shown("parkname1"));
 		Assert.True(Global.hasPark(2));
@@ -180,7 +169,7 @@ public class MenuTests {
 
 	[Fact]
 	public void GoSkatingLoadsTheParkWithTheChosenBoard() {
-		App.Start(Saved(0, ("course", 0), ("park_gotten", 3 | 1 << 4), ("skate_gotten", 1 | 1 << 2)));
+		App.Start(App.Saved(0, ("course", 0), ("park_gotten", 3 | 1 << 4), ("skate_gotten", 1 | 1 << 2)));
 		App.Do("wait 1", "tap buttoncentter_play", "wait 0.3", "tap nextpark", "tap nextpark", "tap nextpark",
 			"tap changepark", "wait 0.3", "tap arrowR", "tap arrowR", "wait 0.2", "tap gobg");
 		Assert.Equal(Player.qt_stage_go, Player.button.clip);
@@ -216,7 +205,7 @@ public class MenuTests {
 
 	[Fact]
 	public void DailyTasksShowCountsAndPayFinishedOnes() {
-		App.Start(Saved(0, ("dt3", 3), ("dt0", 2), ("dt0_count", 5)));
+		App.Start(App.Saved(0, ("dt3", 3), ("dt0", 2), ("dt0_count", 5)));
 		App.Do("wait 1", "tap buttoncentter_play", "wait 0.3", "tap todailytask", "wait 0.3");
 		Assert.Equal(9, UIGlobal.page);
 		string screen = Host.Screenshot();
@@ -232,7 +221,7 @@ public class MenuTests {
 
 	[Fact]
 	public void AchievementPaysAnEarnedTitleOnce() {
-		App.Start(Saved(0, ("title_gotten", 1 << 1), ("achieve_unsee", 1)));
+		App.Start(App.Saved(0, ("title_gotten", 1 << 1), ("achieve_unsee", 1)));
 		App.Do("wait 1");
 		Assert.Equal("1", Shown("achievenum"));
 		App.Do("tap achievement", "wait 0.3");
@@ -270,7 +259,7 @@ public class MenuTests {
 	[Fact]
 	public void DiscountBundleNeeds80Coins() {
 		int now = (int)(DateTime.Now - DateTime.Parse("2015-4-24")).TotalSeconds;
-		App.Start(Saved(79, ("startTime", now)));
+		App.Start(App.Saved(79, ("startTime", now)));
 		App.Do("wait 1", "tap so", "wait 0.3");
 		Assert.Equal(14, UIGlobal.page);
 		Assert.StartsWith("47:59:", Shown("timeLeft"));

@@ -82,6 +82,9 @@ namespace UnityEngine {
 	public static class Physics {
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		const float skin = 0.01f;
+		// Ground friction: how fast a resting body's spin dies down (per second), and the sideways speed its
+		// wheels take off (m/s each second).
+		const float grip = 10f;
 		static Dictionary<(Collider, Collider), Collision> touching = new Dictionary<(Collider, Collider), Collision>();
 		static HashSet<(Collider, Collider)> overlapping = new HashSet<(Collider, Collider)>();
 
@@ -142,20 +145,30 @@ namespace UnityEngine {
 					rb.angularVelocity += t.rotation * new Vector3(tl.x / I.x, tl.y / I.y, tl.z / I.z) * dt;
 					rb.angularVelocity *= 1f / (1f + rb.angularDrag * dt);
 					if (rb.angularVelocity.magnitude > rb.maxAngularVelocity) rb.angularVelocity = rb.angularVelocity.normalized * rb.maxAngularVelocity;
+					bool turned = rb.torque != Vector3.zero;
 					rb.force = rb.torque = Vector3.zero;
 					t.position += rb.velocity * dt;
 					float w = rb.angularVelocity.magnitude;
 					if (w > 0) t.rotation = Quaternion.AngleAxis(w * dt * Mathf.Rad2Deg, rb.angularVelocity) * t.rotation;
 					hit = rb.velocity;
 					if (Rest(rb, parts, statics, dt) != float.MinValue) {
-						// Resting on the ground the body lies flat on the face below it, keeps only its spin about
-						// the vertical, stops falling and rolls on along its own length.
-						t.rotation = Quaternion.FromToRotation(t.up, t.up.y >= 0 ? Vector3.up : Vector3.down) * t.rotation;
-						rb.angularVelocity = new Vector3(0, rb.angularVelocity.y, 0);
+						// Resting on the ground, the body lies flat on the face below it (on its lowest point) unless
+						// a torque turns it over; friction slows its spin and, on its wheels, its sliding across its
+						// length. It stops falling.
+						if (!turned) {
+							float low = Lowest(parts);
+							t.rotation = Quaternion.FromToRotation(t.up, t.up.y >= 0 ? Vector3.up : Vector3.down) * t.rotation;
+							t.position += Vector3.up * (low - Lowest(parts));
+							rb.angularVelocity = new Vector3(0, rb.angularVelocity.y, 0);
+						}
+						rb.angularVelocity *= 1f / (1f + grip * dt);
 						float pen = Rest(rb, parts, statics, dt);
 						if (pen > 0) t.position += Vector3.up * pen;
 						if (rb.velocity.y < 0) rb.velocity = new Vector3(rb.velocity.x, 0, rb.velocity.z);
-						if (t.up.y > 0) rb.velocity -= Vector3.Project(rb.velocity, t.right);
+						if (t.up.y > 0) {
+							Vector3 side = Vector3.Project(rb.velocity, t.right);
+							rb.velocity -= side.magnitude <= grip * dt ? side : side.normalized * grip * dt;
+						}
 					}
 				}
 				foreach (GameObject o in Engine.Subtree(rb.go)) if (o != rb.go && o.rigidbody) o.rigidbody.velocity = rb.velocity;
@@ -184,6 +197,12 @@ namespace UnityEngine {
 		static Rigidbody BodyAbove(Transform t) {
 			for (; t != null; t = t.parent) if (t.go.rigidbody) return t.go.rigidbody;
 			return null;
+		}
+
+		static float Lowest(List<Collider> parts) {
+			float low = float.MaxValue;
+			foreach (Collider p in parts) if (!p.isTrigger) low = Math.Min(low, p.Bounds().min.y);
+			return low;
 		}
 
 		// The deepest a part sinks below the top of a static collider it stands on (negative: the smallest gap).
