@@ -52,6 +52,15 @@ public static class App {
 		Host.Frames(2);
 	}
 
+	// Starts the app on a save that has left the tutorial, with these keys besides, goes to the park as the
+	// menu's go button does, and waits for the board to settle.
+	public static void Park(int park, params (string key, int value)[] keys) {
+		List<(string, int)> save = new List<(string, int)>(keys) { ("course", 0) };
+		Start(Saved(0, save.ToArray()));
+		Global.LoadLevel(park == 1 ? "unity02" : park == 2 ? "unity01" : "unity0" + park);
+		Do("wait 1.5");
+	}
+
 	public static string Do(params string[] commands) {
 		string output = "";
 		foreach (string c in commands) output += Host.Run(c);

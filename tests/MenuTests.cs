@@ -168,10 +168,11 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void GoSkatingLoadsTheParkWithTheChosenBoard() {
-		App.Start(App.Saved(0, ("course", 0), ("park_gotten", 3 | 1 << 4), ("skate_gotten", 1 | 1 << 2)));
+	public void GoSkatingLoadsTheParkWithTheChosenBoardAndTheNextStartRemembersThem() {
+		string save = App.Saved(0, ("course", 0), ("park_gotten", 3 | 1 << 4), ("skate_gotten", 1 | 1 << 16));
+		App.Start(save);
 		App.Do("wait 1", "tap buttoncentter_play", "wait 0.3", "tap nextpark", "tap nextpark", "tap nextpark",
-			"tap changepark", "wait 0.3", "tap arrowR", "tap arrowR", "wait 0.2", "tap gobg");
+			"tap changepark", "wait 0.3", "tap arrowL", "tap arrowL", "tap arrowL", "wait 0.2", "tap gobg");
 		Assert.Equal(Player.qt_stage_go, Player.button.clip);
 		Assert.True(Player.button.isPlaying);
 		App.NoErrors();
@@ -182,8 +183,16 @@ public class MenuTests {
 			if (scenes[scenes.Count - 1] != Application.loadedLevelName) scenes.Add(Application.loadedLevelName);
 		}
 		Assert.Equal(new[] { "home", "loading", "unity04" }, scenes);
-		Assert.Equal(4, PlayerPrefs.GetInt("park_no"));
-		Assert.Equal(2, PlayerPrefs.GetInt("skate_no"));
+		Assert.Equal("skate16", BoardManager.skate.renderer.material.mainTexture.name);
+
+		// A new start restores the park and the board, and the board rides as a mountain board.
+		App.Start(save);
+		Assert.Equal(4, UIGlobal.park_no);
+		Assert.Equal(16, UIGlobal.skate_no);
+		Global.LoadLevel("unity04");
+		App.Do("wait 0.5");
+		Assert.Equal(UIGlobal.SKATE_CLASS_MONTAIN, UIGlobal.skate_class);
+		App.NoErrors();
 	}
 
 	[Fact]

@@ -8,13 +8,8 @@ using Xunit;
 public class ParkTests {
 	static StepClock clock;
 
-	// Starts the app on a save that has left the tutorial, with these keys besides, goes to the park as the
-	// menu's go button does, and waits for the board to settle.
 	static void Enter(int park, params (string key, int value)[] keys) {
-		List<(string, int)> save = new List<(string, int)>(keys) { ("course", 0) };
-		App.Start(App.Saved(0, save.ToArray()));
-		Global.LoadLevel(park == 1 ? "unity02" : park == 2 ? "unity01" : "unity0" + park);
-		App.Do("wait 1.5");
+		App.Park(park, keys);
 		clock = new GameObject("clock").AddComponent<StepClock>();
 	}
 
