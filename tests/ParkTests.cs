@@ -277,6 +277,12 @@ public class ParkTests {
 		Global.mfx = true;
 		App.Do("lift", "touch 240 120");
 		Assert.True(Player.footsteps.isPlaying);
+		// A jump with a quarter spin lands across the board's path: the wheels skid.
+		Enter(2);
+		App.Do(Push(10));
+		Pop("drag -25 0 2", "lift");
+		Land();
+		Assert.Equal(Player.rs_wheel_skid, Player.skid.clip);
 		App.NoErrors();
 	}
 
