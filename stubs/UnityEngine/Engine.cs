@@ -35,6 +35,7 @@ namespace UnityEngine {
 		public static void MakeAsset(GameObject g) {
 			foreach (GameObject o in Subtree(g)) { o.isAsset = true; objects.Remove(o); }
 		}
+		// host: loads a scene at once, as the player does with its first scene.
 		public static void LoadNow(string name) { pendingLevel = name; LoadPending(); }
 		// host: runs one frame of frameTime seconds of real time.
 		public static void Frame() {

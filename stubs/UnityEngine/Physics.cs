@@ -22,9 +22,7 @@ namespace UnityEngine {
 	public class Collider : Component {
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
-		public Rigidbody attachedRigidbody {
-			get { for (Transform t = transform; t != null; t = t.parent) if (t.go.rigidbody) return t.go.rigidbody; return null; }
-		}
+		public Rigidbody attachedRigidbody => Physics.BodyAbove(transform);
 		internal virtual Vector3 half => Vector3.zero;
 		internal Vector3[] Corners() {
 			Vector3 h = half, p = transform.position;
@@ -124,7 +122,7 @@ namespace UnityEngine {
 			foreach (GameObject g in Engine.objects) {
 				if (!g.activeInHierarchy) continue;
 				Rigidbody rb = g.rigidbody;
-				if (rb && (g.tr.parent == null || BodyAbove(g.tr.parent) == null)) {
+				if (rb && BodyAbove(g.tr.parent) == null) {
 					List<Collider> parts = new List<Collider>();
 					foreach (GameObject o in Engine.Subtree(g))
 						foreach (Component k in o.components) if (k is Collider c && Live(c)) parts.Add(c);
@@ -194,7 +192,8 @@ namespace UnityEngine {
 				if (!nowOverlapping.Contains(pair) && Live(pair.Item1) && Live(pair.Item2)) SendTrigger(pair, "OnTriggerExit");
 		}
 
-		static Rigidbody BodyAbove(Transform t) {
+		// The rigidbody on this object or the nearest one above it.
+		internal static Rigidbody BodyAbove(Transform t) {
 			for (; t != null; t = t.parent) if (t.go.rigidbody) return t.go.rigidbody;
 			return null;
 		}
