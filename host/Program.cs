@@ -101,7 +101,7 @@ public static class Host {
 		s.AppendLine("scene: " + Application.loadedLevelName + "  page: " + (menu ? UIGlobal.page : UIcontroller.page)
 			+ "  gold: " + Global.gold + "  level: " + Global.level);
 		foreach (GameObject g in Engine.Objects())
-			if (g.activeInHierarchy && g.guiText != null && g.guiText.enabled && g.guiText.text != "")
+			if (g.activeInHierarchy && g.guiText != null && g.guiText.enabled && !string.IsNullOrEmpty(g.guiText.text))
 				s.AppendLine(g.name + ": " + g.guiText.text.Replace("\n", " / "));
 		return s.ToString();
 	}

@@ -68,6 +68,13 @@ public class MenuTests {
 		Assert.True(page_controller.instance.mfxicon.guiTexture.enabled);
 		Assert.False(Player.source_menu.isPlaying);
 		App.NoErrors();
+
+		// Above level 5 there is no experience text; the home page shows the rest.
+		App.Start(App.Saved(0, ("mission_done", 170), ("day", DateTime.Now.DayOfYear), ("days", 1), ("course", 0)));
+		App.Do("wait 1");
+		Assert.Equal("Lv.6", Shown("levelmark_text"));
+		Assert.Equal("Legend", Shown("levelname_text"));
+		App.NoErrors();
 	}
 
 	[Fact]
