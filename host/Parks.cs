@@ -92,7 +92,9 @@ public static partial class Scenes {
 		Build.Text("score_text", line);
 		Build.Text("time_text", line);
 		Build.Add<info>(Build.Text("info").gameObject);
-		Build.Add<scan>(Build.Gui("scan").gameObject);
+		GameObject arrow = Build.Gui("scan").gameObject;
+		Build.Add<GUITextureScaler>(arrow);
+		Build.Add<scan>(arrow);
 
 		// The strip ahead of the start, and the tokens one after another behind it.
 		Build.Add<strip_check>(Build.Box(strips[park], new Vector3(0, 0.25f, -14), new Vector3(0.6f, 0.5f, 12), true));

@@ -184,10 +184,15 @@ public class ParkTests {
 		Enter(1, save.ToArray());
 		Assert.NotNull(GameObject.Find("mark9"));
 		Assert.Null(GameObject.Find("mark10"));
-		// The token is behind the board: the arrow stands at the bottom edge.
+		// The token is behind the board: the arrow stands at the bottom edge's middle; turned right, the board
+		// has it on the right edge.
 		GUITexture arrow = GameObject.Find("scan").guiTexture;
 		Assert.True(arrow.enabled);
+		Assert.Equal(230, arrow.pixelInset.x, 0.01f);
 		Assert.Equal(0, arrow.pixelInset.y);
+		App.Do("touch body", "drag 100 0", "hold 30", "lift");
+		Assert.Equal(460, arrow.pixelInset.x);
+		App.Do("touch body", "drag -100 0", "hold 30", "lift");
 		// A short swipe down rolls the board tail first and the camera turns round; a swipe up rides on that way.
 		App.Do("touch 240 120", "drag 0 -20 3", "lift");
 		Assert.False(myCamera.follow_behind);
