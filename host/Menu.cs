@@ -44,8 +44,6 @@ public static class MenuScene {
 		pc.uiflycoin = Build.Obj("uiflycoin");
 		pc.flycoins = new GameObject[10];
 		for (int i = 0; i < 10; i++) pc.flycoins[i] = Hidden(Build.Gui("flycoin", pc.uiflycoin).gameObject);
-		// The park models on the park page, which changepark slides with their "topbot" clip.
-		for (int i = 0; i < 8; i++) Animated(Build.Obj("park" + (i + 1)), "topbot");
 
 		Build.Fill(Engine.Objects());
 		// Loaded from Resources when first shown.
@@ -108,8 +106,12 @@ public static class MenuScene {
 		GameObject change = Button("changepark", pc.xiapark);
 		logic carousel = change.GetComponent<logic>();
 		pc.changepark_logic = carousel;
-		Button("nextpark", pc.xiapark);
-		Button("lastpark", pc.xiapark);
+		// The park models, which changepark, nextpark and lastpark each slide with their "topbot" clip.
+		GameObject[] models = new GameObject[8];
+		for (int i = 0; i < 8; i++) Animated(models[i] = Build.Obj("park" + (i + 1)), "topbot");
+		carousel.parks = models;
+		Button("nextpark", pc.xiapark).GetComponent<logic>().parks = models;
+		Button("lastpark", pc.xiapark).GetComponent<logic>().parks = models;
 		GameObject daily = Button("todailytask", pc.xiapark);
 		Build.Add<toDTBtn>(daily);
 		Build.Add<dtquan>(Build.Gui("dtquan", daily).gameObject);

@@ -153,7 +153,12 @@ public class MenuTests {
 		Assert.True(Global.hasPark(2));
 		Assert.Equal(3 | 1 << 2, PlayerPrefs.GetInt("park_gotten"));
 
-		App.Do("tap lastpark", "wait 0.2");
+		// nextpark slides the models: the chosen park's plays its topbot clip and the others take their places.
+		Vector3 second = GameObject.Find("park2").transform.position;
+		App.Do("tap nextpark");
+		Assert.True(GameObject.Find("park1").animation.isPlaying);
+		Assert.NotEqual(second, GameObject.Find("park2").transform.position);
+		App.Do("tap lastpark", "wait 0.2", "tap lastpark", "wait 0.2");
 		Assert.Equal("PARK 8", Shown("parkname8"));
 		Assert.Null(Shown("parkname1"));
 		Assert.Equal("20000", Shown("parkprice_text"));
