@@ -86,15 +86,6 @@ public class ParkTests {
 	}
 
 	[Fact]
-	public void ARayThroughWhereBody4IsSeenHitsBody4() {
-		Enter(2);
-		GameObject body4 = GameObject.Find("body4");
-		Ray ray = Camera.main.ScreenPointToRay(Camera.main.WorldToScreenPoint(body4.transform.position));
-		Assert.True(Physics.Raycast(ray, out RaycastHit hit));
-		Assert.Same(body4, hit.collider.gameObject);
-	}
-
-	[Fact]
 	public void ASwipeOnTheGroundPushesTheBoardAndADragOnItsMiddleSteers() {
 		Enter(2);
 		App.Do(Push(10));

@@ -55,7 +55,7 @@ namespace UnityEngine {
 
 	public class Camera : Behaviour {
 		Rect? rect;
-		public float fieldOfView { get; set; } = 60;
+		public float fieldOfView { get; } = 60;
 		public Rect pixelRect { get => rect ?? new Rect(0, 0, Screen.width, Screen.height); set => rect = value; }
 
 		// The first active camera tagged MainCamera.

@@ -322,8 +322,8 @@ namespace UnityEngine {
 	}
 
 	public static class Screen {
-		public static int width { get; set; } = 480;
-		public static int height { get; set; } = 800;
+		public static int width { get; } = 480;
+		public static int height { get; } = 800;
 	}
 
 	public static class Resources {

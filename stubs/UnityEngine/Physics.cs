@@ -11,7 +11,6 @@ namespace UnityEngine {
 	public struct ContactPoint {
 		public Collider thisCollider { get; internal set; }
 		public Collider otherCollider { get; internal set; }
-		public Vector3 point { get; internal set; }
 	}
 
 	public class Collision {
@@ -102,7 +101,7 @@ namespace UnityEngine {
 						bool hit = Slab(o.x, d.x, h.x, ref near, ref far) && Slab(o.y, d.y, h.y, ref near, ref far) && Slab(o.z, d.z, h.z, ref near, ref far);
 						if (hit && near < best) {
 							best = near;
-							hitInfo = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
+							hitInfo = new RaycastHit { collider = c };
 						}
 					}
 			return best < float.MaxValue;
@@ -175,7 +174,7 @@ namespace UnityEngine {
 						if (p.isTrigger || s.isTrigger) {
 							if (Overlap(p, s)) nowOverlapping.Add((p, s));
 						} else if (Touches(p, s, rb, dt, out float _))
-							nowTouching[(p, s)] = new Collision { relativeVelocity = hit, contacts = new[] { new ContactPoint { thisCollider = p, otherCollider = s, point = p.transform.position } } };
+							nowTouching[(p, s)] = new Collision { relativeVelocity = hit, contacts = new[] { new ContactPoint { thisCollider = p, otherCollider = s } } };
 					}
 			}
 			Dictionary<(Collider, Collider), Collision> before = touching;
@@ -237,7 +236,7 @@ namespace UnityEngine {
 		}
 		static void SendCollision((Collider part, Collider other) pair, string message, Collision seen) {
 			foreach (GameObject g in Owners(pair.part)) Send(g, message, seen);
-			Collision back = new Collision { relativeVelocity = seen.relativeVelocity, contacts = new[] { new ContactPoint { thisCollider = pair.other, otherCollider = pair.part, point = seen.contacts[0].point } } };
+			Collision back = new Collision { relativeVelocity = seen.relativeVelocity, contacts = new[] { new ContactPoint { thisCollider = pair.other, otherCollider = pair.part } } };
 			Send(pair.other.go, message, back);
 		}
 		static void SendTrigger((Collider part, Collider other) pair, string message) {
