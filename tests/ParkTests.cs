@@ -169,6 +169,44 @@ public class ParkTests {
 		App.NoErrors();
 	}
 
+	// Puts the board at rest at x, z, nose still toward -z.
+	static void Place(float x, float z) {
+		Board.velocity = Board.angularVelocity = Vector3.zero;
+		Board.transform.position = new Vector3(x, Board.transform.position.y, z);
+		App.Do("wait 0.2");
+	}
+
+	[Fact]
+	public void RidingThroughParkFoursThreeGatesCompletesItsFirstMission() {
+		Enter(4);
+		// The gates stand at x -12..-8, one every 6 along -z from z -6.
+		Place(-6, 0);
+		App.Do(Push(40));
+		App.Do("wait 4");
+		Assert.Equal(0, PlayerPrefs.GetInt("mission_4_1"));
+		Place(-10, 0);
+		App.Do(Push(40));
+		App.Do("wait 4");
+		Assert.Equal(1, PlayerPrefs.GetInt("mission_4_1"));
+		App.NoErrors();
+	}
+
+	[Fact]
+	public void AKickflipThroughParkOnesSphereCompletesItsThirteenthMission() {
+		Enter(1, Missions(1, 12));
+		Pop("lift", "touch body", "drag -30 0", "lift");
+		Land();
+		Assert.Equal("KICKFLIP", Text("text1"));
+		Assert.Equal(0, PlayerPrefs.GetInt("mission_1_13"));
+		// Right below the sphere, the jump goes through it.
+		Place(5, -6);
+		Pop("lift", "touch body", "drag -30 0", "lift");
+		Land();
+		Assert.Equal("KICKFLIP", Text("text1"));
+		Assert.Equal(1, PlayerPrefs.GetInt("mission_1_13"));
+		App.NoErrors();
+	}
+
 	[Fact]
 	public void TokensComeOneAtATimeAndTheLastFinishesTheParkAndOpensTheNext() {
 		List<(string, int)> save = new List<(string, int)>(Missions(1, 14)) { ("mark_num1", 8) };
