@@ -28,10 +28,10 @@ public class collision_check : MonoBehaviour {
 		touch(collision,false);
 	}
 
+	// The other collider comes as collision.collider: an exit carries no contact points.
 	void touch(Collision collision,bool on){
-		for(int a=0;a<collision.contacts.Length;a++){
-			Collider other=collision.contacts[a].otherCollider;
-			if(other==null)continue;
+		Collider other=collision.collider;
+		if(other!=null){
 			touching.Remove(other);
 			if(on){
 				touching.Add(other);

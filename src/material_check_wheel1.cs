@@ -42,21 +42,20 @@ public class material_check_wheel1 : MonoBehaviour {
 	void OnCollisionExit(Collision collision){
 		// Any exit marks the wheel airborne, even if it is still resting on another collider.
 		air=true;
-		for(int a=0;a<collision.contacts.Length;a++){
-			if(collision.contacts[a].thisCollider!=null&&collision.contacts[a].otherCollider!=null){//if both collider are not null
-				oname=collision.contacts[a].otherCollider.name;
-				MusicPlayer.str=oname;//store the name of the last touched object for playing sound
-				// Only the flag for the left material is cleared; a wheel crossing from wood onto
-				// concrete can end with both flags set.
-				if(MusicPlayer.isWood()){//check material
-					wood=false;
-				}
-				if(MusicPlayer.isGrass()){
-					grass=false;
-				}
-				if(MusicPlayer.isConcrete()){
-					concrete=false;
-				}
+		// An exit carries no contact points; the collider left is collision.collider.
+		if(collision.collider!=null){
+			oname=collision.collider.name;
+			MusicPlayer.str=oname;//store the name of the last touched object for playing sound
+			// Only the flag for the left material is cleared; a wheel crossing from wood onto
+			// concrete can end with both flags set.
+			if(MusicPlayer.isWood()){//check material
+				wood=false;
+			}
+			if(MusicPlayer.isGrass()){
+				grass=false;
+			}
+			if(MusicPlayer.isConcrete()){
+				concrete=false;
 			}
 		}
 	}

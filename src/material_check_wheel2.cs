@@ -36,18 +36,17 @@ public class material_check_wheel2 : MonoBehaviour {
 	void OnCollisionExit(Collision collision){
 		// Any exit marks the wheel airborne, even if it is still touching another collider.
 		air=true;
-		for(int a=0;a<collision.contacts.Length;a++){
-			if(collision.contacts[a].thisCollider!=null&&collision.contacts[a].otherCollider!=null){//if both collider are not null
-				string oname=collision.contacts[a].otherCollider.name;
-				if(MusicPlayer.isWood(oname)){//check material
-					wood=false;
-				}
-				if(MusicPlayer.isGrass(oname)){
-					grass=false;
-				}
-				if(MusicPlayer.isConcrete(oname)){
-					concrete=false;
-				}
+		// An exit carries no contact points; the collider left is collision.collider.
+		if(collision.collider!=null){
+			string oname=collision.collider.name;
+			if(MusicPlayer.isWood(oname)){//check material
+				wood=false;
+			}
+			if(MusicPlayer.isGrass(oname)){
+				grass=false;
+			}
+			if(MusicPlayer.isConcrete(oname)){
+				concrete=false;
 			}
 		}
 	}

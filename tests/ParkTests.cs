@@ -317,6 +317,14 @@ public class ParkTests {
 		Pop("drag -25 0 2", "lift");
 		Land();
 		Assert.Equal(Player.rs_wheel_skid, Player.skid.clip);
+		// Rolling off park 3's wood onto the concrete, the wheels leave the wood and the ride sounds of concrete.
+		Enter(3);
+		Place(-6, -7);
+		App.Do(Push(10));
+		Assert.Equal(Player.rs_ride_wood, Player.ride.clip);
+		App.Do("wait 2");
+		Assert.True(Board.transform.position.z < -11, "off the wood");
+		Assert.Equal(Player.rs_ride_concrete, Player.ride.clip);
 		App.NoErrors();
 	}
 

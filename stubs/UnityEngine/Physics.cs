@@ -14,6 +14,7 @@ namespace UnityEngine {
 	}
 
 	public class Collision {
+		public Collider collider { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
 		public Vector3 relativeVelocity { get; internal set; }
 	}
@@ -174,7 +175,7 @@ namespace UnityEngine {
 						if (p.isTrigger || s.isTrigger) {
 							if (Overlap(p, s)) nowOverlapping.Add((p, s));
 						} else if (Touches(p, s, rb, dt, out float _))
-							nowTouching[(p, s)] = new Collision { relativeVelocity = hit, contacts = new[] { new ContactPoint { thisCollider = p, otherCollider = s } } };
+							nowTouching[(p, s)] = new Collision { relativeVelocity = hit };
 					}
 			}
 			Dictionary<(Collider, Collider), Collision> before = touching;
@@ -234,11 +235,15 @@ namespace UnityEngine {
 			Rigidbody rb = c.attachedRigidbody;
 			if (rb && rb.go != c.go) yield return rb.go;
 		}
+		// As in Unity, each side is told the collider it touches, and an exit carries no contact points.
 		static void SendCollision((Collider part, Collider other) pair, string message, Collision seen) {
-			foreach (GameObject g in Owners(pair.part)) Send(g, message, seen);
-			Collision back = new Collision { relativeVelocity = seen.relativeVelocity, contacts = new[] { new ContactPoint { thisCollider = pair.other, otherCollider = pair.part } } };
-			Send(pair.other.go, message, back);
+			foreach (GameObject g in Owners(pair.part)) Send(g, message, Seen(pair.part, pair.other, message, seen));
+			Send(pair.other.go, message, Seen(pair.other, pair.part, message, seen));
 		}
+		static Collision Seen(Collider self, Collider other, string message, Collision seen) => new Collision {
+			relativeVelocity = seen.relativeVelocity, collider = other,
+			contacts = message == "OnCollisionExit" ? new ContactPoint[0] : new[] { new ContactPoint { thisCollider = self, otherCollider = other } }
+		};
 		static void SendTrigger((Collider part, Collider other) pair, string message) {
 			foreach (GameObject g in Owners(pair.part)) Send(g, message, pair.other);
 			Send(pair.other.go, message, pair.part);
