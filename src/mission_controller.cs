@@ -906,11 +906,11 @@ public class mission_controller : MonoBehaviour {
 			}
 			if(!mission_close(17))
 			if(add_score>=200){
-				// && binds tighter than ||, so z beyond 11 alone satisfies this without the height
-				// test. The same expression in response_jump sets second_floor.
+				// The second floor: above y 1.5 and beyond 11 in x or z. The same test in
+				// response_jump sets second_floor.
 				if(skateboard.transform.position.y>1.5f 
-					&& Mathf.Abs(skateboard.transform.position.x)>11.0f 
-					|| Mathf.Abs(skateboard.transform.position.z)>11.0f)
+					&& (Mathf.Abs(skateboard.transform.position.x)>11.0f 
+					|| Mathf.Abs(skateboard.transform.position.z)>11.0f))
 					complete(17);
 			}
 			if(!mission_close(18)){
@@ -1654,8 +1654,8 @@ public class mission_controller : MonoBehaviour {
 		case 4:
 			if(!mission_close(18)){
 				if(skateboard.transform.position.y>1.5f 
-					&& Mathf.Abs(skateboard.transform.position.x)>11.0f 
-					|| Mathf.Abs(skateboard.transform.position.z)>11.0f)
+					&& (Mathf.Abs(skateboard.transform.position.x)>11.0f 
+					|| Mathf.Abs(skateboard.transform.position.z)>11.0f))
 					second_floor=true;
 				else
 					second_floor=false;

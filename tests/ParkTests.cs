@@ -329,6 +329,26 @@ public class ParkTests {
 	}
 
 	[Fact]
+	public void ParkFoursSecondFloorMissionsCountOnlyUpOnIt() {
+		Enter(4, Missions(4, 16));
+		// Far out along z but on the ground: a kickflip is not one from the second floor, nor 200 points on it.
+		Place(-3, 14);
+		Pop("lift", "touch body", "drag -30 0", "lift");
+		Land();
+		Assert.Equal("KICKFLIP", Text("text1"));
+		Assert.Equal(0, PlayerPrefs.GetInt("mission_4_18"));
+		mission_controller mc = GameObject.Find("mission_controller").GetComponent<mission_controller>();
+		mc.response_action("OLLIE", 200);
+		Assert.Equal(0, PlayerPrefs.GetInt("mission_4_17"));
+		// Up on the second floor (x 12..24, top at y 2) the same trick counts.
+		Board.transform.position = new Vector3(18, 2.05f, 0);
+		App.Do("wait 0.3");
+		mc.response_action("OLLIE", 200);
+		Assert.Equal(1, PlayerPrefs.GetInt("mission_4_17"));
+		App.NoErrors();
+	}
+
+	[Fact]
 	public void ParkTricksCountTowardAnOpenDailyTask() {
 		// Today's tasks were dealt already: the first, 20 ollies, is under way at 18.
 		Enter(2, ("dt0", 2), ("dt0_count", 18), ("day", System.DateTime.Now.DayOfYear), ("days", 1), ("done", 1));
