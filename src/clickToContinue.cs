@@ -56,7 +56,9 @@ public class clickToContinue : MonoBehaviour {
 					CourseManager.instance.jump_arrow.active=true;
 					CourseManager.instance.jump_hand.active=true;
 				}
-				// Deactivating after one release makes each prompt a single use.
+				// Deactivating after one release makes each prompt a single use; ready is cleared so
+				// the next prompt waits for a press of its own.
+				ready=false;
 				gameObject.active=false;
 			}
 		}

@@ -52,8 +52,10 @@ public class TutorialTests {
 		Assert.Matches("completion: [1-9][0-9]", Screen());
 		StepsOn(10, "hold 140");
 		Assert.DoesNotContain("completion:", Screen());
-		// The finger held since before the prompt continues as it lifts (clickToContinue keeps its ready flag).
+		// The finger held since before the prompt does not continue as it lifts; a tap of its own does.
 		App.Do("lift");
+		Assert.True(playback.instance.pausing);
+		App.Do("tap clickToContinue");
 		Assert.False(playback.instance.pausing);
 
 		// The coin: push on toward it and ride into it.
