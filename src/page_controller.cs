@@ -401,8 +401,9 @@ public class page_controller : MonoBehaviour {
 			mfxicon.guiTexture.enabled = mfxicon.guiTexture.enabled && !qut.guiTexture.enabled;
 			musicicon.guiTexture.enabled = !qut.guiTexture.enabled && !mfxicon.guiTexture.enabled;
 			// af is false on the very first home frame, so the daily gold page opens no earlier
-			// than the second frame, and only when no park panel is still active.
-			if(Global.days != 0 && af && !shangpark.active && !xiapark.active  && !zuopark.active && !youpark.active){
+			// than the second frame, and only when no park panel is still active and the popup
+			// has not been destroyed by a visit to help.
+			if(Global.days != 0 && af && pic_dailygold != null && !shangpark.active && !xiapark.active  && !zuopark.active && !youpark.active){
 				UIGlobal.setPage(7);
 			}
 			af = true;

@@ -82,6 +82,13 @@ public class MenuTests {
 		string save = App.NewSave();
 		App.Start(save);
 		Assert.DoesNotContain("_internalGetServeTime", Activity.current.calls);
+		// A server day that comes only after a visit to help, which destroyed the popup, leaves the home page up.
+		App.Do("wait 1", "tap help", "wait 0.3", "back", "wait 1");
+		Engine.SendMessage("GameController", "onServerTimeRecived", DateTime.Now.DayOfYear.ToString());
+		App.Do("wait 1");
+		Assert.Equal(1, Global.days);
+		Assert.Equal(1, UIGlobal.page);
+		App.NoErrors();
 		App.Start(save);
 		App.Do("wait 1");
 		Assert.Contains("_internalGetServeTime", Activity.current.calls);

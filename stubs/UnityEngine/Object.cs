@@ -103,9 +103,11 @@ namespace UnityEngine {
 
 		public Transform transform => tr;
 		public bool activeInHierarchy => activeSelf && !destroyed && !isAsset && (tr.parent == null || tr.parent.go.activeInHierarchy);
-		public bool active { get => activeInHierarchy; set => SetActive(value); }
-		public void SetActive(bool value) => Engine.ChangeActive(this, value, false);
-		public void SetActiveRecursively(bool state) => Engine.ChangeActive(this, state, true);
+		public bool active { get => Live().activeInHierarchy; set => SetActive(value); }
+		public void SetActive(bool value) => Engine.ChangeActive(Live(), value, false);
+		public void SetActiveRecursively(bool state) => Engine.ChangeActive(Live(), state, true);
+		// As in Unity, a script that reaches a destroyed object through an old reference gets an exception.
+		GameObject Live() => destroyed ? throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.") : this;
 
 		public T GetComponent<T>() where T : Component {
 			foreach (Component c in components) if (c is T t) return t;
@@ -174,6 +176,8 @@ namespace UnityEngine {
 		public Transform Find(string name) => children.Find(c => c.go.name == name);
 		internal override void OnCloned() { par = null; children = new List<Transform>(); }
 	}
+
+	public class MissingReferenceException : Exception { public MissingReferenceException(string message) : base(message) { } }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class HideInInspector : Attribute { }
