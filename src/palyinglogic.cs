@@ -245,10 +245,10 @@ public class palyinglogic : MonoBehaviour
 				UIcontroller.resetPage();
 				Global.LoadLevel(Application.loadedLevelName);
 			}
-			else if (_name == name_getstepgold)
+			else if (_name == name_getstepgold && coinno == 0)
 			{							
 				// Coins fly in every 0.1 s. The round graphic starts sliding 1.8 s later and steps
-				// every 0.01 s.
+				// every 0.01 s. The reward is paid once: a later tap finds coinno past 0.
 				InvokeRepeating(name_flyacoin,0,0.1f);
 				InvokeRepeating(name_nextround,1.8f,0.01f);
 			}
@@ -309,8 +309,8 @@ public class palyinglogic : MonoBehaviour
 				mtext[p].guiText.text = mission_name.level[mc_script.sence_no-1][i-1]+mc_script.getTheCount(i);
 				// Incomplete missions get z = 3 and completed ones get z = 1, so the two groups
 				// draw at different depths.
-				mtext[p].transform.position = new Vector3(mtext[p].transform.position.x, mtext[p].transform.position.y, 3);
 				mtext[p].transform.localPosition = mtext_pos[p];
+				mtext[p].transform.position = new Vector3(mtext[p].transform.position.x, mtext[p].transform.position.y, 3);
 				mbg[p].transform.localPosition = mbg_pos[p];
 				mtext[p].guiText.font = (Font) impact;
 				
@@ -323,8 +323,8 @@ public class palyinglogic : MonoBehaviour
 		for(int q=1 ; q<=mc_script.num_of_missions;q++){
 			if (mc_script.mission_complete[q])	{
 				mtext[p].guiText.text = mission_name.level[mc_script.sence_no-1][q-1];
-				mtext[p].transform.position = new Vector3(mtext[p].transform.position.x, mtext[p].transform.position.y, 1);
 				mtext[p].transform.localPosition = mtext_pos[p];
+				mtext[p].transform.position = new Vector3(mtext[p].transform.position.x, mtext[p].transform.position.y, 1);
 				mbg[p].transform.localPosition = mbg_pos[p];
 				mtext[p].guiText.font = (Font) impact_whitegray;
 				
