@@ -356,7 +356,7 @@ public class UIcontroller : MonoBehaviour {
 				if(uipause.active){
 					if(Vector3.Distance(uipause_transform.position,x) > 0.001f){
 						uipause_transform.position = Vector3.Lerp(uipause_transform.position, x, fan_v);
-						uicamera.camera.pixelRect = new Rect(uicamera.camera.pixelRect.x, (0.2875f + uipause_transform.position.y) * Screen.height, uicamera.camera.pixelRect.width, 0.55f * Screen.height);
+						uicamera.camera.pixelRect = new Rect(uicamera.camera.pixelRect.x, (0.24375f + uipause_transform.position.y) * Screen.height, uicamera.camera.pixelRect.width, 0.6425f * Screen.height);
 					}
 					else{
 						uipause.SetActiveRecursively(false);

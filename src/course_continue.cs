@@ -12,7 +12,7 @@ public class course_continue : MonoBehaviour {
 		// text resume play.
 		if(Input.GetMouseButtonDown(0)&&guiText.HitTest(Input.mousePosition)||Input.touchCount>0&&Input.GetTouch(0).phase==TouchPhase.Began)
 		{
-			if(Input.GetMouseButtonDown(0)||guiText.HitTest(Input.GetTouch(0).position))
+			if(Input.touchCount==0||guiText.HitTest(Input.GetTouch(0).position))
 				ready=true;
 			else
 				ready=false;

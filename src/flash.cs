@@ -19,6 +19,10 @@ public class flash : MonoBehaviour {
 		}
 		InvokeRepeating("change", 0f, 0.5f);
 	}
+	// Invokes outlive a disable, so the pulse stops here and OnEnable starts it again.
+	void OnDisable () {
+		CancelInvoke("change");
+	}
 	private void change(){
 		if(flag){
 			Rect r = guiTexture.pixelInset;

@@ -552,12 +552,12 @@ public class logic : MonoBehaviour {
 				// guiTexture.enabled is checked because this handler still runs while the button
 				// is hidden.
 				if ( UIGlobal.page==3 && guiTexture.enabled){
-					// This call has no null check on currentActivity, unlike the other analytics
-					// calls.
-					GameController.currentActivity.Call(
-						"flurryLogEvent", 
-						new System.Object[]{
-							"openDailyTask"});
+					if ( GameController.currentActivity!=null){
+						GameController.currentActivity.Call(
+							"flurryLogEvent", 
+							new System.Object[]{
+								"openDailyTask"});
+					}
 					UIGlobal.setPage(9);
 					
 					//save daily task nums
@@ -899,10 +899,12 @@ public class logic : MonoBehaviour {
 			return;
 		}
 		dailyGoldGotten = true;
-		GameController.currentActivity.Call(
-				"flurryLogEvent", 
-				new System.Object[]{
-					"dailyGold"});
+		if ( GameController.currentActivity!=null){
+			GameController.currentActivity.Call(
+					"flurryLogEvent", 
+					new System.Object[]{
+						"dailyGold"});
+		}
 		MusicPlayer.Play(player.button, player.qt_cost_money);
 		PlayerPrefs.SetInt(name_day, BillingManager.day);
 		PlayerPrefs.SetInt(name_days, Global.days);

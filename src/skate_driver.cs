@@ -340,13 +340,12 @@ public class skate_driver : MonoBehaviour {
 									strip_v = Vector3.Project(_rigidbody.velocity, strip_check.strip.transform.forward).normalized * _rigidbody.velocity.magnitude;
 								}
 								
-								// Along-rail speed below 2.5 decays by 2% each step. The following
-								// branch for speeds below 1 is never reached because such speeds
-								// already match the first test.
-								if (strip_v.magnitude < 2.5f) {
-									strip_v *= 0.98f;
-								} else if (strip_v.magnitude < 1) {
+								// Along-rail speed below 1 stops; below 2.5 it decays by 2% each
+								// step.
+								if (strip_v.magnitude < 1) {
 									strip_v = Vector3.zero;
+								} else if (strip_v.magnitude < 2.5f) {
+									strip_v *= 0.98f;
 								}
 								
 								_rigidbody.velocity = strip_v;
@@ -640,11 +639,10 @@ public class skate_driver : MonoBehaviour {
 
 						// The first Moved frame after touch-down only clears first_move, so the
 						// deltaPosition from the initial finger placement never becomes a push.
-						if (!first_move) {
+						if (!first_move && finger_v2.y != 0) {
 							
 							// Reduces the vertical swipe speed to its sign times 2, so it is +2 or
-							// -2; when finger_v2.y is zero this divides zero by zero and gives
-							// NaN.
+							// -2; a sample with no vertical speed is skipped, as it has no sign.
 							float finger_v_y = finger_v2.y * 2f / Mathf.Abs(finger_v2.y);
 
 							if (can_move) {
@@ -720,13 +718,14 @@ public class skate_driver : MonoBehaviour {
 					break;
 				case Gesture.turn:
 					//回转
-					if ((finger_pos.x - begin_touch_pos.x) * scaleX < 150) {
+					// The turn rate is capped at 150 either way.
+					if (Mathf.Abs((finger_pos.x - begin_touch_pos.x) * scaleX) < 150) {
 						_transform.Rotate(turn_force_r * Vector3.up * Time.deltaTime * (finger_pos.x - begin_touch_pos.x) * scaleX);
 						if (CourseManager.step == 2) {
 							CourseManager.comp_value += Mathf.Abs(turn_force_r * Time.deltaTime * (finger_pos.x - begin_touch_pos.x) * scaleX) * 0.5f;
 						}
 					} else {
-						_transform.Rotate(turn_force_r * Vector3.up * Time.deltaTime * 150);
+						_transform.Rotate(turn_force_r * Vector3.up * Time.deltaTime * (finger_pos.x > begin_touch_pos.x ? 150 : -150));
 						if (CourseManager.step == 2) {
 							CourseManager.comp_value += Mathf.Abs(turn_force_r * Time.deltaTime * 150 * 0.5f);
 						}
