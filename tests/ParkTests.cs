@@ -1,4 +1,4 @@
-// The park scenes through the start program: the board's physics (issue 3) and the park jobs (issue 8).
+// The park scenes through the start program: the board's physics and the park jobs.
 // The board starts at the origin with its nose toward -z; ahead lies the park's strip (z -8..-20), behind it
 // the park's tokens, mark1 at z 4 and one every 2 further on.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The tutorial through the start program (issue 9): a first start plays the steps in park 1 (unity02), and the
+// The tutorial through the start program: a first start plays the steps in park 1 (unity02), and the
 // last tap saves "course", earns title 19 and goes to the chosen park; the next start skips the tutorial.
 using UnityEngine;
 using Xunit;
