@@ -17,13 +17,13 @@ public class BoardManager : MonoBehaviour {
 		// The board's class, as UIGlobal.nextSkate counts them: 0-6 indoor, 7-11 fish, 12-14
 		// special, the rest mountain.
 		if(UIGlobal.skate_no<=6){
-			boardtype=0;
+			boardtype=UIGlobal.SKATE_CLASS_INDOOR;
 		}else if(UIGlobal.skate_no<=11){
-			boardtype=1;
+			boardtype=UIGlobal.SKATE_CLASS_TIDDLER;
 		}else if(UIGlobal.skate_no<=14){
-			boardtype=2;
+			boardtype=UIGlobal.SKATE_CLASS_SPECIAL;
 		}else{
-			boardtype=3;
+			boardtype=UIGlobal.SKATE_CLASS_MONTAIN;
 		}
 		UIGlobal.skate_class=boardtype;
 	}

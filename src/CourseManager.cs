@@ -55,7 +55,7 @@ public class CourseManager : MonoBehaviour {
 		BoardManager.skate=(GameObject)Instantiate(normal_skate,positon,rot);
 		BoardManager.skate.name="skateboard";
 		BoardManager.skate.renderer.material.mainTexture=Resources.Load("skate0") as Texture;
-		BoardManager.boardtype=0;
+		BoardManager.boardtype=UIGlobal.SKATE_CLASS_INDOOR;
 		
 		skate_rigidbody=BoardManager.skate.rigidbody;
 		instance=this;

@@ -78,8 +78,8 @@ public class DTGlobal
 		for(int i = 0;i < DT_COUNT;++i){
 			string str = name_dt + i.ToString();
 			if(PlayerPrefs.HasKey(str))dt_phases[i] = PlayerPrefs.GetInt(str);
-			else dt_phases[i] = 0;
-			if(dt_phases[i] != 0)hasDT = true;
+			else dt_phases[i] = DT_CLOSE;
+			if(dt_phases[i] != DT_CLOSE)hasDT = true;
 		}
 	}
 	
@@ -88,7 +88,7 @@ public class DTGlobal
 	/// its key.
 	/// </summary>
 	private static void Save_dt(int dt_no){
-		if(dt_phases[dt_no] != 0){
+		if(dt_phases[dt_no] != DT_CLOSE){
 			PlayerPrefs.SetInt(name_dt+dt_no.ToString(),dt_phases[dt_no]);
 			PlayerPrefs.Save();
 		}
@@ -110,7 +110,7 @@ public class DTGlobal
 		PlayerPrefs.SetInt(logic.name_dt10_count,0);
 		PlayerPrefs.SetInt(logic.name_dt14_count,0);
 		PlayerPrefs.Save();
-		for(int i = 0;i < DT_COUNT;++i)dt_phases[i] = 0;
+		for(int i = 0;i < DT_COUNT;++i)dt_phases[i] = DT_CLOSE;
 		// Levels 1 and 2 get four distinct tasks from slots 0-4; the do-while loops redraw until
 		// they land on a slot not yet taken.
 		if(Global.level == 1){

@@ -102,9 +102,9 @@ public class GameController : MonoBehaviour
 		
 		// A nonzero login-streak day opens page 7, otherwise page 1.
 		if(Global.days != 0)
-			UIGlobal.setPage(7);
+			UIGlobal.setPage(UIGlobal.PAGE_DAILYGOLD);
 		else
-			UIGlobal.setPage(1);
+			UIGlobal.setPage(UIGlobal.PAGE_HOME);
 		
 		actionCount();
 	}
@@ -185,10 +185,10 @@ public class GameController : MonoBehaviour
 		Global.neverPause = !PlayerPrefs.HasKey("havePaused");
 		
 		if(PlayerPrefs.HasKey("course")){//已跳过课程
-			CourseGlobal.course_no = 0;
+			CourseGlobal.course_no = CourseGlobal.COURSE_NONE;
 			CourseGlobal.course = false;
 		}else{
-			CourseGlobal.course_no = 0;
+			CourseGlobal.course_no = CourseGlobal.COURSE_NONE;
 			CourseGlobal.course = true;
 			if(ingoreTutorial)CourseGlobal.course = false;
 		}

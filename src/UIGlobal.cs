@@ -103,7 +103,7 @@ public class UIGlobal {
 
 	//the board we are now using
 	public static int skate_no=0;//the board we want to buy in game
-	public static int skate_class=0;//skateboard's class
+	public static int skate_class=SKATE_CLASS_INDOOR;//skateboard's class
 							//0 INDOOR
 							//1 FISH
 							//2 SPECIAL
@@ -196,13 +196,13 @@ public class UIGlobal {
 		
 		// Class limits follow skatenames: 0-6 indoor, 7-11 fish, 12-14 special, the rest mountain.
 		if(skate_no<=6){
-			skate_class=0;
+			skate_class=SKATE_CLASS_INDOOR;
 		}else if(skate_no<=11){
-			skate_class=1;
+			skate_class=SKATE_CLASS_TIDDLER;
 		}else if(skate_no<=14){
-			skate_class=2;
+			skate_class=SKATE_CLASS_SPECIAL;
 		}else{
-			skate_class=3;
+			skate_class=SKATE_CLASS_MONTAIN;
 		}
 	}
 	//swap to the last skateboard
@@ -220,13 +220,13 @@ public class UIGlobal {
 		hasCurrentSkate=Global.hasSkate(skate_no);
 
 		if(skate_no<=6){
-			skate_class=0;
+			skate_class=SKATE_CLASS_INDOOR;
 		}else if(skate_no<=11){
-			skate_class=1;
+			skate_class=SKATE_CLASS_TIDDLER;
 		}else if(skate_no<=14){
-			skate_class=2;
+			skate_class=SKATE_CLASS_SPECIAL;
 		}else{
-			skate_class=3;
+			skate_class=SKATE_CLASS_MONTAIN;
 		}
 	}
 	

@@ -234,8 +234,8 @@ public class UIcontroller : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			switch(page){
 				case PAGE_NONE:
-					UIGlobal.page = 3;
-					UIGlobal.lastpage = 2;
+					UIGlobal.page = UIGlobal.PAGE_PARK;
+					UIGlobal.lastpage = UIGlobal.PAGE_SKATEBOARD;
 					resetPage();
 					Global.LoadLevel(name_home);
 					break;
@@ -323,7 +323,7 @@ public class UIcontroller : MonoBehaviour {
 			case PAGE_COURSE:
 				// The third course stops once the board rises above y -0.5 and waits for a tap on
 				// ring 3; paused keeps this from firing again.
-				if(!paused && !playback_script.pausing && CourseGlobal.course_no == 3){
+				if(!paused && !playback_script.pausing && CourseGlobal.course_no == CourseGlobal.COURSE_FLIPUP){
 					if(skateboard.transform.position.y > -0.5f){
 						paused = true;
 						playback_script.pause(true);

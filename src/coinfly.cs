@@ -25,7 +25,7 @@ public class coinfly : MonoBehaviour {
 			guiTexture.pixelInset = pixel;
 			transform.position = pos;
 		}
-		if(UIGlobal.page == 11){
+		if(UIGlobal.page == UIGlobal.PAGE_ACHIEVEMENT){
 			gameObject.layer = 14;
 		}
 		width = coinb.guiTexture.pixelInset.width*0.5f;

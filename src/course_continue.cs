@@ -19,7 +19,7 @@ public class course_continue : MonoBehaviour {
 		}else if(ready&&Input.GetMouseButtonUp(0)&&guiText.HitTest(Input.mousePosition)||Input.touchCount>0&&ready&&Input.GetTouch(0).phase==TouchPhase.Ended&&guiText.HitTest(Input.GetTouch(0).position))
 		{
 				playback_script.goon();
-				UIcontroller.setPage(0);
+				UIcontroller.setPage(UIcontroller.PAGE_COURSE);
 		}
 	}
 }

@@ -9,7 +9,7 @@ public class dtquan : MonoBehaviour {
 		bool con = false;
 		for (int i = 0;i < DTGlobal.dt_phases.Length; i ++)
 		{
-			if (DTGlobal.dt_phases[i] == 3)
+			if (DTGlobal.dt_phases[i] == DTGlobal.DT_REWARD)
 			{
 				con = true;
 				break;
@@ -25,7 +25,7 @@ public class dtquan : MonoBehaviour {
 		bool con = false;
 		for (int i = 0;i < DTGlobal.dt_phases.Length; i ++)
 		{
-			if (DTGlobal.dt_phases[i] == 3)
+			if (DTGlobal.dt_phases[i] == DTGlobal.DT_REWARD)
 			{
 				con = true;
 				break;

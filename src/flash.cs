@@ -12,7 +12,7 @@ public class flash : MonoBehaviour {
 			if(!CourseGlobal.course)return;
 			// In the course, on step 4 only, the hint is centred on the skateboard's screen
 			// position.
-			if(CourseManager.step != 4)return;
+			if(CourseManager.step != CourseManager.STEP_OLLIE)return;
 			Vector3 v = Camera.main.WorldToScreenPoint(BoardManager.skate.transform.position);
 			Rect r = guiTexture.pixelInset;
 			guiTexture.pixelInset = new Rect(v.x - r.width/2f, v.y - r.height/2f, r.width, r.height);

@@ -426,18 +426,18 @@ public class logic : MonoBehaviour {
 			}
 			
 			if ( _name == name_buttoncentter_play){
-				UIGlobal.setPage(3);
+				UIGlobal.setPage(UIGlobal.PAGE_PARK);
 				DTGlobal.format();
 				DTGlobal.recover();
 			}else if ( _name == name_daybg){
 				getDailyGold();
 			}else if ( _name == name_home){
-				UIGlobal.setPage(1);
+				UIGlobal.setPage(UIGlobal.PAGE_HOME);
 			}else if ( _name == name_topark){
 				if ( ! Global.hasPark(UIGlobal.park_no)){
 					UIGlobal.park_no = 1;
 				}
-				UIGlobal.setPage(3);
+				UIGlobal.setPage(UIGlobal.PAGE_PARK);
 			}else if ( _name == name_toshop){
 				page_controller.allBoard = !page_controller.allBoard;
 				if ( page_controller.allBoard){
@@ -447,12 +447,12 @@ public class logic : MonoBehaviour {
 				}
 				
 			}else if ( _name == name_lastpage){
-				if ( UIGlobal.lastpage==5 
-						|| UIGlobal.lastpage == 8){
-					if ( UIGlobal.page==4){
-						UIGlobal.setPage(2 );
+				if ( UIGlobal.lastpage==UIGlobal.PAGE_BUY 
+						|| UIGlobal.lastpage == UIGlobal.PAGE_COINSHOP){
+					if ( UIGlobal.page==UIGlobal.PAGE_SHOP){
+						UIGlobal.setPage(UIGlobal.PAGE_SKATEBOARD);
 					}else{
-						UIGlobal.setPage(4);
+						UIGlobal.setPage(UIGlobal.PAGE_SHOP);
 					}
 				}else{
 					UIGlobal.setPage(UIGlobal.lastpage);
@@ -477,9 +477,9 @@ public class logic : MonoBehaviour {
 					nextPark();
 				}else if ( upPos.x - downPos.x < -10){
 					lastPark();
-				}else if ( UIGlobal.page == 3){
+				}else if ( UIGlobal.page == UIGlobal.PAGE_PARK){
 					if ( Global.hasPark(UIGlobal.park_no)){
-						UIGlobal.setPage(2);
+						UIGlobal.setPage(UIGlobal.PAGE_SKATEBOARD);
 					}
 				}
 			}else if ( _name == name_nextpark ){
@@ -506,9 +506,9 @@ public class logic : MonoBehaviour {
 						page_controller.prices[UIGlobal.skatetobuy_id]);
 					Global.addNewSkate(UIGlobal.skatetobuy_id);
 					MusicPlayer.Play(player.default_source, player.qt_shop_money);
-					UIGlobal.setPage(4);
+					UIGlobal.setPage(UIGlobal.PAGE_SHOP);
 				}else{
-					UIGlobal.setPage(8);
+					UIGlobal.setPage(UIGlobal.PAGE_COINSHOP);
 				}
 				
 			}else if ( _name == name_buyboard){
@@ -538,7 +538,7 @@ public class logic : MonoBehaviour {
 					MusicPlayer.Play(player.default_source, player.qt_shop_money);
 					UIGlobal.hasCurrentSkate = true;
 				}else{
-					UIGlobal.setPage(8);
+					UIGlobal.setPage(UIGlobal.PAGE_COINSHOP);
 				}
 			}else if ( _name == name_changedir){
 				if ( upPos.x - downPos.x > 50){
@@ -547,18 +547,18 @@ public class logic : MonoBehaviour {
 					UIGlobal.shopTrunLeft();
 				}
 			}else if ( _name == name_scoinbg1 || _name == name_scoinbg2){
-				UIGlobal.setPage(8);
+				UIGlobal.setPage(UIGlobal.PAGE_COINSHOP);
 			}else if ( _name == name_todailytask){
 				// guiTexture.enabled is checked because this handler still runs while the button
 				// is hidden.
-				if ( UIGlobal.page==3 && guiTexture.enabled){
+				if ( UIGlobal.page==UIGlobal.PAGE_PARK && guiTexture.enabled){
 					if ( GameController.currentActivity!=null){
 						GameController.currentActivity.Call(
 							"flurryLogEvent", 
 							new System.Object[]{
 								"openDailyTask"});
 					}
-					UIGlobal.setPage(9);
+					UIGlobal.setPage(UIGlobal.PAGE_DAILYTASK);
 					
 					//save daily task nums
 					PlayerPrefs.SetInt(name_dt0_count, mission_controller.dt0_count);
@@ -575,7 +575,7 @@ public class logic : MonoBehaviour {
 				// index, and dt_phases gives the task's state: 1 accept, 2 play, 3 collect reward.
 				int iii = DTGlobal.dt_show[dealmission_no];
 				int type = DTGlobal.dt_phases[iii];
-				if ( type == 1){
+				if ( type == DTGlobal.DT_OPEN){
 					DTGlobal.Accept_dt(iii);
 					pc.dtdones[dealmission_no].active = false;
 					pc.golds[dealmission_no].transform.position 
@@ -587,7 +587,7 @@ public class logic : MonoBehaviour {
 						= new Vector3(pc.task_texts[dealmission_no].transform.position.x
 						, pc.task_texts[dealmission_no].transform.position.y
 						, 1);
-				}else if ( type == 2){
+				}else if ( type == DTGlobal.DT_DOING){
 					//play level
 					if ( DTGlobal.dt_sences[iii] == 0){
 						// Scene 0 means "any park", so the highest-numbered owned park from 8 down
@@ -607,7 +607,7 @@ public class logic : MonoBehaviour {
 							letsgo = true;
 						}
 					}
-				}else if ( type == 3){
+				}else if ( type == DTGlobal.DT_REWARD){
 					// Start points for the coin fly animation, one per task row. The array index
 					// must match dealmission_no.
 					Vector3[] get1 = new Vector3[]{
@@ -669,7 +669,7 @@ public class logic : MonoBehaviour {
 					MusicPlayer.Play(player.default_source, player.qt_cost_money);
 					pc.changepark_logic.changeParkDetail();
 				}else{
-					UIGlobal.setPage(8);
+					UIGlobal.setPage(UIGlobal.PAGE_COINSHOP);
 				}
 				
 			}else if ( _name == name_moregames){
@@ -694,7 +694,7 @@ public class logic : MonoBehaviour {
 						new System.Object[]{
 							"rate"});	
 				}
-				UIGlobal.setPage(3);
+				UIGlobal.setPage(UIGlobal.PAGE_PARK);
 			}else if ( _name == name_coinbg1){
 				if ( GameController.currentActivity!=null){
 					GameController.currentActivity.Call(
@@ -770,7 +770,7 @@ public class logic : MonoBehaviour {
 				
 				Application.Quit();
 			}else if ( _name == name_toselectboard){
-				UIGlobal.setPage(2);
+				UIGlobal.setPage(UIGlobal.PAGE_SKATEBOARD);
 			}else if ( _name == name_nextmission){
 				if ( mission < 5) mission ++;
 				else mission = 1;
@@ -781,7 +781,7 @@ public class logic : MonoBehaviour {
 				Global.achieve_unsee = 0;
 				PlayerPrefs.SetInt("achieve_unsee", Global.achieve_unsee);
 				PlayerPrefs.Save();
-				UIGlobal.setPage(11);
+				UIGlobal.setPage(UIGlobal.PAGE_ACHIEVEMENT);
 			}else if ( _name == name_lastteach){
 				UIGlobal.last_teach_no = UIGlobal.teach_no;
 				UIGlobal.teach_no --;
@@ -789,17 +789,17 @@ public class logic : MonoBehaviour {
 				UIGlobal.last_teach_no = UIGlobal.teach_no;
 				UIGlobal.teach_no ++;
 			}else if ( _name == name_help){
-				UIGlobal.setPage(12);
+				UIGlobal.setPage(UIGlobal.PAGE_TEACH);
 			}else if ( _name == name_toteam){
-				UIGlobal.setPage(13);
+				UIGlobal.setPage(UIGlobal.PAGE_TEAM);
 			}else if ( _name == name_so){
-				UIGlobal.setPage(14);
+				UIGlobal.setPage(UIGlobal.PAGE_DISCOUNT);
 			}else if ( _name == name_buy){
 				// Fixed 80-gold bundle that grants park 4 and boards 4 and 8. The hasPark/hasSkate
 				// checks stop items already owned from being added twice. timeleft -1 ends the
 				// offer countdown.
 				if ( Global.gold < 80){
-					UIGlobal.setPage(8);
+					UIGlobal.setPage(UIGlobal.PAGE_COINSHOP);
 				}else{
 					Global.spendGold(80);
 					if ( !Global.hasPark(4)){
@@ -814,7 +814,7 @@ public class logic : MonoBehaviour {
 					PlayerPrefs.SetInt("buy",0);
 					PlayerPrefs.Save();
 					Global.timeleft = -1;
-					UIGlobal.setPage(1);
+					UIGlobal.setPage(UIGlobal.PAGE_HOME);
 				}
 				
 			}else if ( _name == name_torate){
@@ -933,14 +933,14 @@ public class logic : MonoBehaviour {
 		// Only on the first ever run does this start the 48-hour countdown (2*24*60*60 = 172800 s)
 		// and store startTime as seconds since a fixed reference date.
 		if ( PlayerPrefs.HasKey("startTime")){
-			UIGlobal.setPage(1);
+			UIGlobal.setPage(UIGlobal.PAGE_HOME);
 		}else{
 			Global.timeleft = 2 * 24 * 60 * 60;
 			System.TimeSpan dd = System.DateTime.Now - System.DateTime.Parse("2015-4-24");
 			PlayerPrefs.SetInt("startTime", (int)dd.TotalSeconds);
 			PlayerPrefs.Save();
 			InvokeRepeating("timePass", 0, 1);
-			UIGlobal.setPage(14);
+			UIGlobal.setPage(UIGlobal.PAGE_DISCOUNT);
 		}
 	}
 	

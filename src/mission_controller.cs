@@ -115,7 +115,7 @@ public class mission_controller : MonoBehaviour {
 			if(Global.total_fly>=14000f)
 				Global.addTitile(4);
 		}
-		if(DTGlobal.dt_phases[14]==2 && UIGlobal.skate_no>=15){
+		if(DTGlobal.dt_phases[14]==DTGlobal.DT_DOING && UIGlobal.skate_no>=15){
 			float dist=Vector3.Distance(skateboard.transform.position,dt14_pos);
 			// Movement is only banked once it passes one unit, and the fractional part is dropped.
 			// A step of 1.9 adds 1, and dt14_pos resets only then, so slow movement still adds up
@@ -422,18 +422,18 @@ public class mission_controller : MonoBehaviour {
 					Global.addTitile(3);
 			}
 		}
-		if(CourseGlobal.course_no==3&&actname=="OLLIE"){
+		if(CourseGlobal.course_no==CourseGlobal.COURSE_FLIPUP&&actname=="OLLIE"){
 			// Post-decrement from 3, so the course ends on the fourth ollie, when the old value is
 			// 0.
 			if(jump_times--==0){
-				CourseGlobal.course_no=0;
+				CourseGlobal.course_no=CourseGlobal.COURSE_NONE;
 				UIcontroller.course_text.active=false;
 				PlayerPrefs.SetInt("course",0);
 				MusicPlayer.Play(player.mission,player.re_mission_complete);
-				UIcontroller.setPage(1);
+				UIcontroller.setPage(UIcontroller.PAGE_GAME);
 			}
 		}
-		if(DTGlobal.dt_phases[0]==2){
+		if(DTGlobal.dt_phases[0]==DTGlobal.DT_DOING){
 			if(actname=="OLLIE"){
 				dt0_count++;
 				PlayerPrefs.SetInt(logic.name_dt0_count,dt0_count);
@@ -448,7 +448,7 @@ public class mission_controller : MonoBehaviour {
 					dt_complete(0);
 			}
 		}
-		if(DTGlobal.dt_phases[1]==2){
+		if(DTGlobal.dt_phases[1]==DTGlobal.DT_DOING){
 			if(actname=="50 50 GRIND"){
 				dt1_count++;
 				PlayerPrefs.SetInt(logic.name_dt1_count,dt1_count);
@@ -461,7 +461,7 @@ public class mission_controller : MonoBehaviour {
 					dt_complete(1);
 			}
 		}
-		if(DTGlobal.dt_phases[3]==2){
+		if(DTGlobal.dt_phases[3]==DTGlobal.DT_DOING){
 			if(sence_no==1)
 			if(actname=="KICKFLIP"){
 				dt3_count++;
@@ -475,7 +475,7 @@ public class mission_controller : MonoBehaviour {
 					dt_complete(3);
 			}
 		}
-		if(DTGlobal.dt_phases[4]==2){
+		if(DTGlobal.dt_phases[4]==DTGlobal.DT_DOING){
 			if(add_score==1){
 				dt4_count++;
 				PlayerPrefs.SetInt(logic.name_dt4_count,dt4_count);
@@ -488,7 +488,7 @@ public class mission_controller : MonoBehaviour {
 					dt_complete(4);
 			}
 		}
-		if(DTGlobal.dt_phases[5]==2){
+		if(DTGlobal.dt_phases[5]==DTGlobal.DT_DOING){
 			if(sence_no==2){
 				dt5_count++;
 				PlayerPrefs.SetInt(logic.name_dt5_count,dt5_count);
@@ -503,7 +503,7 @@ public class mission_controller : MonoBehaviour {
 		}
 		// Daily task 6 needs 10 consecutive 360 pop shove-its; any other trick clears the streak.
 		// The count is not saved.
-		if(DTGlobal.dt_phases[6]==2){
+		if(DTGlobal.dt_phases[6]==DTGlobal.DT_DOING){
 			if(actname=="360 POP SHOVE-IT"){
 				dt6_count++;
 				if(GameController.debugMission){
@@ -519,7 +519,7 @@ public class mission_controller : MonoBehaviour {
 		}
 		// Daily task 7 counts 360-type tricks; response_mark_counter clears the count, so all five
 		// must fall between two of its calls.
-		if(DTGlobal.dt_phases[7]==2){
+		if(DTGlobal.dt_phases[7]==DTGlobal.DT_DOING){
 			if(actname=="360 POP SHOVE-IT" ||actname=="360 FLIP" ||actname=="FS 360 POP SHOVE-IT" ||actname=="NOLLIE 360 POP SHOVE-IT" ||actname=="NOLLIE FS 360 POP SHOVE-IT"){
 				dt7_count++;
 				if(GameController.debugMission){
@@ -530,7 +530,7 @@ public class mission_controller : MonoBehaviour {
 					dt_complete(7);
 			}
 		}
-		if(DTGlobal.dt_phases[9]==2){
+		if(DTGlobal.dt_phases[9]==DTGlobal.DT_DOING){
 			if(GameController.debugMission){
 				if(add_score>=1)
 					dt_complete(9);
@@ -538,7 +538,7 @@ public class mission_controller : MonoBehaviour {
 			if(add_score>=300)
 				dt_complete(9);
 		}
-		if(DTGlobal.dt_phases[10]==2){
+		if(DTGlobal.dt_phases[10]==DTGlobal.DT_DOING){
 			if(actname=="TRIPLE HEELFLIP" ||actname=="TRIPLE KICKFLIP"){
 				dt10_count++;
 				PlayerPrefs.SetInt(logic.name_dt10_count,dt10_count);
@@ -551,7 +551,7 @@ public class mission_controller : MonoBehaviour {
 					dt_complete(10);
 			}
 		}
-		if(DTGlobal.dt_phases[11]==2){
+		if(DTGlobal.dt_phases[11]==DTGlobal.DT_DOING){
 			if(actname=="360 POP SHOVE-IT" ||actname=="360 FLIP" ||actname=="FS 360 POP SHOVE-IT" ||actname=="NOLLIE 360 POP SHOVE-IT" ||actname=="NOLLIE FS 360 POP SHOVE-IT"){
 				dt11_count++;
 				if(GameController.debugMission){
@@ -563,7 +563,7 @@ public class mission_controller : MonoBehaviour {
 			}else
 				dt11_count=0;
 		}
-		if(DTGlobal.dt_phases[13]==2){
+		if(DTGlobal.dt_phases[13]==DTGlobal.DT_DOING){
 			if(sence_no==5){
 				if(actname=="50 50 GRIND" ||actname=="5 0 GRIND" ||actname=="CROOKED GRIND" ||actname=="NOSE GRIND" ||actname=="SMITH GRIND"){
 					// Checks 10 seconds later whether the board is still on a strip; see
@@ -572,7 +572,7 @@ public class mission_controller : MonoBehaviour {
 				}
 			}
 		}
-		if(DTGlobal.dt_phases[15]==2){
+		if(DTGlobal.dt_phases[15]==DTGlobal.DT_DOING){
 			if(actname=="360 FLIP"){
 				dt15_count++;
 				if(GameController.debugMission){
@@ -584,7 +584,7 @@ public class mission_controller : MonoBehaviour {
 			}else
 				dt15_count=0;
 		}
-		if(DTGlobal.dt_phases[18]==2){
+		if(DTGlobal.dt_phases[18]==DTGlobal.DT_DOING){
 			if(GameController.debugMission){
 				if(actname=="NOLLIE" &&add_score>=1)
 					dt_complete(18);
@@ -1329,7 +1329,7 @@ public class mission_controller : MonoBehaviour {
 	public void response_combo(string actname1,string actname2,int add_score){
 		if(CourseGlobal.course)
 			return;
-		if(DTGlobal.dt_phases[12]==2){
+		if(DTGlobal.dt_phases[12]==DTGlobal.DT_DOING){
 			if(GameController.debugMission){
 				if(add_score>=1)
 					dt_complete(12);
@@ -1337,7 +1337,7 @@ public class mission_controller : MonoBehaviour {
 			if(add_score>=200)
 				dt_complete(12);
 		}
-		if(DTGlobal.dt_phases[17]==2){
+		if(DTGlobal.dt_phases[17]==DTGlobal.DT_DOING){
 			if(GameController.debugMission){
 				if(actname1=="KICKFLIP" && actname2=="LATE KICKFLIP")
 					dt_complete(17);
@@ -1464,7 +1464,7 @@ public class mission_controller : MonoBehaviour {
 	public void response_mark_counter(int s){
 		if(CourseGlobal.course)
 			return;
-		if(DTGlobal.dt_phases[2]==2){
+		if(DTGlobal.dt_phases[2]==DTGlobal.DT_DOING){
 			if(GameController.debugMission){
 				if(s>=1)
 					dt_complete(2);
@@ -1473,10 +1473,10 @@ public class mission_controller : MonoBehaviour {
 				dt_complete(2);
 		}
 		// Daily tasks 7 and 11 lose their counts each time this runs.
-		if(DTGlobal.dt_phases[7]==2){
+		if(DTGlobal.dt_phases[7]==DTGlobal.DT_DOING){
 			dt7_count=0;
 		}
-		if(DTGlobal.dt_phases[8]==2){
+		if(DTGlobal.dt_phases[8]==DTGlobal.DT_DOING){
 			if(GameController.debugMission){
 				if(s>=1)
 					dt_complete(8);
@@ -1484,10 +1484,10 @@ public class mission_controller : MonoBehaviour {
 			if(s>=3600)
 				dt_complete(8);
 		}
-		if(DTGlobal.dt_phases[11]==2){
+		if(DTGlobal.dt_phases[11]==DTGlobal.DT_DOING){
 			dt11_count=0;
 		}
-		if(DTGlobal.dt_phases[19]==2){
+		if(DTGlobal.dt_phases[19]==DTGlobal.DT_DOING){
 			dt19_count+=s;
 			if(GameController.debugMission){
 				if(dt19_count>=1)

@@ -17,7 +17,7 @@ public class neverpaused : MonoBehaviour {
 	private void Update () 
 	{
 		// Page 2 counts as having paused; the hint is cleared for good.
-		if (UIcontroller.page == 2)
+		if (UIcontroller.page == UIcontroller.PAGE_PAUSE)
 		{
 			Global.neverPause = false;
 			// The stored value is 0 either way.

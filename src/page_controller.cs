@@ -188,17 +188,17 @@ public class page_controller : MonoBehaviour {
 			    // The feature view is kept visible only on these pages and is hidden on all
 			    // others. The feature flag tracks whether it is currently shown, so the show and
 			    // hide calls are not repeated every frame.
-			    if(UIGlobal.page == 3 
-					|| UIGlobal.page == 2 
-					|| UIGlobal.page == 8 
-				    || UIGlobal.page == 12 
-				    || UIGlobal.page == 13
-				    || UIGlobal.page == 15
-				    || UIGlobal.page == 11
-				    || UIGlobal.page == 14
-				    || UIGlobal.page == 9
-				    || UIGlobal.page == 1
-				    || UIGlobal.page == 7){
+			    if(UIGlobal.page == UIGlobal.PAGE_PARK 
+					|| UIGlobal.page == UIGlobal.PAGE_SKATEBOARD 
+					|| UIGlobal.page == UIGlobal.PAGE_COINSHOP 
+				    || UIGlobal.page == UIGlobal.PAGE_TEACH 
+				    || UIGlobal.page == UIGlobal.PAGE_TEAM
+				    || UIGlobal.page == UIGlobal.PAGE_RATE
+				    || UIGlobal.page == UIGlobal.PAGE_ACHIEVEMENT
+				    || UIGlobal.page == UIGlobal.PAGE_DISCOUNT
+				    || UIGlobal.page == UIGlobal.PAGE_DAILYTASK
+				    || UIGlobal.page == UIGlobal.PAGE_HOME
+				    || UIGlobal.page == UIGlobal.PAGE_DAILYGOLD){
 				    if(!feature){
 						feature = !feature;
 						if(GameController.currentActivity != null){
@@ -263,58 +263,58 @@ public class page_controller : MonoBehaviour {
 			esc = false;
 			Invoke(name_openesc, 1);
 			switch(UIGlobal.page){
-			case 0:
+			case UIGlobal.PAGE_NONE:
 				Application.Quit();
 				break;
-			case 1:
+			case UIGlobal.PAGE_HOME:
 				// On the home page Back opens the exit dialog (page 10), but not while the daily
 				// gold popup is up.
 				if(pic_dailygold == null || !pic_dailygold.active){
-				    UIGlobal.setPage(10);
+				    UIGlobal.setPage(UIGlobal.PAGE_EXIT);
 				}
 				break;
-			case 2:
-				UIGlobal.setPage(3);
+			case UIGlobal.PAGE_SKATEBOARD:
+				UIGlobal.setPage(UIGlobal.PAGE_PARK);
 				break;
-			case 3:
-				UIGlobal.setPage(1);
+			case UIGlobal.PAGE_PARK:
+				UIGlobal.setPage(UIGlobal.PAGE_HOME);
 				break;
-			case 4:
-				UIGlobal.setPage(2);
+			case UIGlobal.PAGE_SHOP:
+				UIGlobal.setPage(UIGlobal.PAGE_SKATEBOARD);
 				break;
-			case 5:
-				UIGlobal.setPage(4);
+			case UIGlobal.PAGE_BUY:
+				UIGlobal.setPage(UIGlobal.PAGE_SHOP);
 				break;
-			case 6:
-				UIGlobal.setPage(1);
+			case UIGlobal.PAGE_SOUND:
+				UIGlobal.setPage(UIGlobal.PAGE_HOME);
 				break;
-			case 8:
+			case UIGlobal.PAGE_COINSHOP:
 				UIGlobal.setPage(UIGlobal.lastpage);
 				break;
-			case 9:
+			case UIGlobal.PAGE_DAILYTASK:
 				UIGlobal.setPage(UIGlobal.lastpage);
 				break;
-			case 10:
-				UIGlobal.setPage(1);
+			case UIGlobal.PAGE_EXIT:
+				UIGlobal.setPage(UIGlobal.PAGE_HOME);
 				break;
-			case 11:
-				UIGlobal.setPage(1);
+			case UIGlobal.PAGE_ACHIEVEMENT:
+				UIGlobal.setPage(UIGlobal.PAGE_HOME);
 				break;
-			case 12:
-				UIGlobal.setPage(1);
+			case UIGlobal.PAGE_TEACH:
+				UIGlobal.setPage(UIGlobal.PAGE_HOME);
 				break;
-			case 13:
-				UIGlobal.setPage(12);
+			case UIGlobal.PAGE_TEAM:
+				UIGlobal.setPage(UIGlobal.PAGE_TEACH);
 				break;
-			case 14:
-				UIGlobal.setPage(1);
+			case UIGlobal.PAGE_DISCOUNT:
+				UIGlobal.setPage(UIGlobal.PAGE_HOME);
 				break;
-			case 15:
-				UIGlobal.setPage(3);
+			case UIGlobal.PAGE_RATE:
+				UIGlobal.setPage(UIGlobal.PAGE_PARK);
 				break;
 			// On the daily gold page Back claims the bonus instead of leaving. cangetdailygold is
 			// cleared first so the claim happens at most once per scene.
-			case 7:
+			case UIGlobal.PAGE_DAILYGOLD:
 				bool flag = cangetdailygold;
 				cangetdailygold = false;
 				if(flag){
@@ -323,7 +323,7 @@ public class page_controller : MonoBehaviour {
 				break;
 			}
 		}
-		if(UIGlobal.page == 4 || UIGlobal.page == 5){ 
+		if(UIGlobal.page == UIGlobal.PAGE_SHOP || UIGlobal.page == UIGlobal.PAGE_BUY){ 
 			 if(!player.source_shop.isPlaying){
 				player.source_menu.Stop();
 				MusicPlayer.Play(player.source_shop, player.shop);
@@ -338,15 +338,15 @@ public class page_controller : MonoBehaviour {
 		fan_v = 4.8f * Time.deltaTime;
 		// Pages 0 and 8 leave the camera where it is. Every other page must have an entry in
 		// UIGlobal.campos and camrot.
-		if(UIGlobal.page != 0 && UIGlobal.page != 8){
+		if(UIGlobal.page != UIGlobal.PAGE_NONE && UIGlobal.page != UIGlobal.PAGE_COINSHOP){
 		  myCam.transform.position = UIGlobal.campos[UIGlobal.page];
 		  myCam.transform.rotation = UIGlobal.camrot[UIGlobal.page];
 		}
 		switch(UIGlobal.page){
-		case 0:
+		case UIGlobal.PAGE_NONE:
 			break;
 	
-		case 1:
+		case UIGlobal.PAGE_HOME:
 			if(pic_dailygold && pic_dailygold.active){
 				pic_dailygold.SetActiveRecursively(false);
 			}
@@ -404,11 +404,11 @@ public class page_controller : MonoBehaviour {
 			// than the second frame, and only when no park panel is still active and the popup
 			// has not been destroyed by a visit to help.
 			if(Global.days != 0 && af && pic_dailygold != null && !shangpark.active && !xiapark.active  && !zuopark.active && !youpark.active){
-				UIGlobal.setPage(7);
+				UIGlobal.setPage(UIGlobal.PAGE_DAILYGOLD);
 			}
 			af = true;
 			break;
-		case 2:
+		case UIGlobal.PAGE_SKATEBOARD:
 			
 			if(Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved){
 			    	 if(Input.GetTouch(0).deltaPosition.x > 3){
@@ -532,7 +532,7 @@ public class page_controller : MonoBehaviour {
 			}
 			
 			break;
-		case 3:
+		case UIGlobal.PAGE_PARK:
 		
 			// The park detail is refreshed when the top and bottom panels are reopened, so it can
 			// run twice in one frame.
@@ -553,7 +553,7 @@ public class page_controller : MonoBehaviour {
 			
 			break;
 		
-		case 7:
+		case UIGlobal.PAGE_DAILYGOLD:
 			if(!pic_dailygold.active){
 				pic_dailygold.SetActiveRecursively(true);
 			}
@@ -565,7 +565,7 @@ public class page_controller : MonoBehaviour {
 			// Fades the dim overlay toward alpha 0.25 at the fan_v rate.
 			light2.guiTexture.color = new Color(0, 0, 0, light2.guiTexture.color.a * (1 - fan_v) + 0.25f * fan_v);
 			break;
-		case 8:
+		case UIGlobal.PAGE_COINSHOP:
 		
 			if(!pic_coinshop.active){
 				pic_coinshop.SetActiveRecursively(true);
@@ -578,7 +578,7 @@ public class page_controller : MonoBehaviour {
 			light2.guiTexture.color = new Color(0, 0, 0, light2.guiTexture.color.a * (1 - fan_v) + 0.25f * fan_v);
 			break;
 		
-		case 9:
+		case UIGlobal.PAGE_DAILYTASK:
 		
 			if(!pic_dailytask.active){
 				// The task list is built only when the panel opens. Rows are filled in three
@@ -589,7 +589,7 @@ public class page_controller : MonoBehaviour {
 				
 				int show = 0;
 				for(int i = 0; i < 20; ++ i){
-					if(DTGlobal.dt_phases[i] == 3){
+					if(DTGlobal.dt_phases[i] == DTGlobal.DT_REWARD){
 						dtdones[show].active = false;
 						golds[show].active = false;
 						goldflashs[show].active = true;
@@ -608,7 +608,7 @@ public class page_controller : MonoBehaviour {
 					}
 				}
 				for(int i = 0; i < 20; ++ i){
-					if(DTGlobal.dt_phases[i] == 2 && show < dtdones.Length){
+					if(DTGlobal.dt_phases[i] == DTGlobal.DT_DOING && show < dtdones.Length){
 						dtdones[show].active = false;
 						golds[show].transform.position = new Vector3(golds[show].transform.position.x, golds[show].transform.position.y, 1);
 						goldflashs[show].active = false;
@@ -624,7 +624,7 @@ public class page_controller : MonoBehaviour {
 					}
 				}
 				for(int i = 0; i < 20; ++ i){
-					if(DTGlobal.dt_phases[i] == 4){
+					if(DTGlobal.dt_phases[i] == DTGlobal.DT_DONE){
 						dtdones[show].active = true;
 						golds[show].transform.position = new Vector3(golds[show].transform.position.x, golds[show].transform.position.y, 0.3f);
 						goldflashs[show].active = false;
@@ -653,7 +653,7 @@ public class page_controller : MonoBehaviour {
 			pic_dailytask.transform.position = Vector3.Lerp(pic_dailytask.transform.position, Vector3.zero, fan_v);
 			break;
 		
-	   case 10:
+	   case UIGlobal.PAGE_EXIT:
 			if(!pic_exit.active){
 				pic_exit.SetActiveRecursively(true);
 				// The exit ad is requested once, when the dialog opens. disshow hides it again
@@ -689,7 +689,7 @@ public class page_controller : MonoBehaviour {
 			}
 			break;
 			
-	case 11:
+	case UIGlobal.PAGE_ACHIEVEMENT:
 		    if(!pic_achievement.active){
 				pic_achievement.SetActiveRecursively(true);
 			}
@@ -706,7 +706,7 @@ public class page_controller : MonoBehaviour {
 			}
 			light2.guiTexture.color = new Color(0, 0, 0, light2.guiTexture.color.a * (1 - fan_v) + 0.25f * fan_v);
 		break;
-		case 12:
+		case UIGlobal.PAGE_TEACH:
 		    // Entering help destroys the daily gold popup for good. Its later uses check for null.
 		    if(pic_dailygold != null){
 				Destroy(pic_dailygold);
@@ -762,7 +762,7 @@ public class page_controller : MonoBehaviour {
 			}
 			break;
 			
-			case 13:
+			case UIGlobal.PAGE_TEAM:
 		    if(!pic_team.active){
 				pic_team.SetActiveRecursively(true);
 			}
@@ -771,7 +771,7 @@ public class page_controller : MonoBehaviour {
 			}
 			light2.guiTexture.color = new Color(0, 0, 0, light2.guiTexture.color.a * (1 - fan_v) + 0.25f * fan_v);
 			break;
-			case 14:
+			case UIGlobal.PAGE_DISCOUNT:
 		    if(!pic_discount.active){
 				pic_discount.SetActiveRecursively(true);
 			}
@@ -780,7 +780,7 @@ public class page_controller : MonoBehaviour {
 			}
 			light2.guiTexture.color = new Color(0, 0, 0, light2.guiTexture.color.a * (1 - fan_v) + 0.25f * fan_v);
 			break;
-		case 15:
+		case UIGlobal.PAGE_RATE:
 				if(!pic_rate.active){
 				    pic_rate.SetActiveRecursively(true);
 					// Each time the rate dialog opens, the stored rate counter goes down by one
@@ -797,9 +797,9 @@ public class page_controller : MonoBehaviour {
 		}
 		//过去的page
 		switch(UIGlobal.lastpage){
-		case 0:
+		case UIGlobal.PAGE_NONE:
 			break;
-		case 1:
+		case UIGlobal.PAGE_HOME:
 			if(instance.homedonghua1.gameObject.active){
 				instance.homedonghua1.moveLeft();
 			}
@@ -820,7 +820,7 @@ public class page_controller : MonoBehaviour {
 		   disshow(you, y);
 		   disshow(xia, x);
 			break;
-		case 2:
+		case UIGlobal.PAGE_SKATEBOARD:
 		        // Leaving the board page destroys all 19 board slots, the same count as the prices
 		        // table.
 		        for(int i = 0; i < 19;i ++){
@@ -832,18 +832,18 @@ public class page_controller : MonoBehaviour {
 			disshow(you_skateboard, y);
 			disshow(zuo_skateboard, z);
 			break;
-		case 3:
+		case UIGlobal.PAGE_PARK:
 		   disshow(shangpark, s);
 		   disshow(xiapark, x);
 		   disshow(zuopark, - Vector3.right);
 		   disshow(youpark, Vector3.right);
 			break;
-		case 4:
+		case UIGlobal.PAGE_SHOP:
 		   disshow(youshop2, y);
 		   disshow(zuoshop2, z);
 		// Pages 4 and 5 share youshop and zuoshop, so they are hidden only when moving to a page
 		// outside that pair.
-		if(UIGlobal.page != 5){
+		if(UIGlobal.page != UIGlobal.PAGE_BUY){
 		   disshow(youshop, y);
 		   disshow(zuoshop, z);
 		}
@@ -854,7 +854,7 @@ public class page_controller : MonoBehaviour {
 		}
 			break;
 		
-		case 5:
+		case UIGlobal.PAGE_BUY:
 		   if(!skatelock.active && Global.level < Global.skateLockRank[UIGlobal.skatetobuy_id]){
 				skatelock.SetActiveRecursively(true);
 		   }
@@ -879,13 +879,13 @@ public class page_controller : MonoBehaviour {
 		   }else{
 		      UIGlobal.still = true;
 		   }
-		if(UIGlobal.page != 4){
+		if(UIGlobal.page != UIGlobal.PAGE_SHOP){
 		   disshow(youshop, y);
 		   disshow(zuoshop, z);
 		}
 		
 			break;
-		case 6:
+		case UIGlobal.PAGE_SOUND:
 			disshow(pic_sound, s);
 			if(light2.guiTexture.color.a > 0.001f){
 		      light2.guiTexture.color = new Color(0, 0, 0, light2.guiTexture.color.a * (1 - fan_v));
@@ -893,7 +893,7 @@ public class page_controller : MonoBehaviour {
 		      light2.active = false;
 		     }
 		break;
-		case 7:
+		case UIGlobal.PAGE_DAILYGOLD:
 		   if(pic_dailygold != null){
 			 disshow(pic_dailygold, Vector3.up);
 		  }
@@ -903,7 +903,7 @@ public class page_controller : MonoBehaviour {
 		      light2.active = false;
 		    }
 		break;
-		case 8:
+		case UIGlobal.PAGE_COINSHOP:
 		   disshow(pic_coinshop, Vector3.up);
 		   if(light2.guiTexture.color.a > 0.001f){
 		      light2.guiTexture.color = new Color(0, 0, 0, light2.guiTexture.color.a * (1 - fan_v));
@@ -913,10 +913,10 @@ public class page_controller : MonoBehaviour {
 		 
 		break;
 		      
-		case 9:
+		case UIGlobal.PAGE_DAILYTASK:
 		     disshow(pic_dailytask, Vector3.up);
 		     break;
-		case 10:
+		case UIGlobal.PAGE_EXIT:
 		     disshow(pic_exit, Vector3.up);
 		
 		   if(light2.guiTexture.color.a > 0.001f){
@@ -925,7 +925,7 @@ public class page_controller : MonoBehaviour {
 		      light2.active = false;
 		     }
 		     break;
-		case 11:
+		case UIGlobal.PAGE_ACHIEVEMENT:
 		
 		    if(pic_achievement.active){
 				pic_achievement.SetActiveRecursively(false);
@@ -943,7 +943,7 @@ public class page_controller : MonoBehaviour {
 		      light2.active = false;
 		     }
 		     break;
-		case 12:
+		case UIGlobal.PAGE_TEACH:
 		if(pic_teach != null){
 			if(pic_teach.active){
 				pic_teach.SetActiveRecursively(false);
@@ -962,13 +962,13 @@ public class page_controller : MonoBehaviour {
 		      light2.active = false;
 		     }
 		     break;
-		case 13:
+		case UIGlobal.PAGE_TEAM:
 		    if(pic_team.active){
 				pic_team.SetActiveRecursively(false);
 			
 			}
 		     break;
-		case 14:
+		case UIGlobal.PAGE_DISCOUNT:
 		    if(pic_discount.active){
 				pic_discount.SetActiveRecursively(false);
 			
@@ -979,7 +979,7 @@ public class page_controller : MonoBehaviour {
 		      light2.active = false;
 		     }
 		     break;
-		case 15:
+		case UIGlobal.PAGE_RATE:
 		    if(pic_rate.active){
 				pic_rate.SetActiveRecursively(false);
 			}

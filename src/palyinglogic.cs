@@ -199,7 +199,7 @@ public class palyinglogic : MonoBehaviour
 			if (_name == name_pause)//暂停对象
 			{
 				playback_script.pause(true);
-				UIcontroller.setPage(2);
+				UIcontroller.setPage(UIcontroller.PAGE_PAUSE);
 				refreshMission();
 				if (GameController.currentActivity != null && !GameController.currentActivity.Call<bool>("isAdFree")) {
 					// The counter is saved so it survives restarts. An ad shows on pauses 3, 6, 9
@@ -218,19 +218,19 @@ public class palyinglogic : MonoBehaviour
 			else if (_name == name_continue && UIcontroller.help == false)//继续对象
 			{
 				playback_script.goon();
-				UIcontroller.setPage(1);
+				UIcontroller.setPage(UIcontroller.PAGE_GAME);
 			}
 			else if (_name == name_home && UIcontroller.help == false)//home&restart对象
 			{
 				if (Global.rate > 0)
 				{
-					UIGlobal.page = 15;
-					UIGlobal.lastpage = 3;
+					UIGlobal.page = UIGlobal.PAGE_RATE;
+					UIGlobal.lastpage = UIGlobal.PAGE_PARK;
 				}
 				else
 				{
-					UIGlobal.page = 3;
-					UIGlobal.lastpage = 2;
+					UIGlobal.page = UIGlobal.PAGE_PARK;
+					UIGlobal.lastpage = UIGlobal.PAGE_SKATEBOARD;
 				}
 				UIcontroller.resetPage();
 				// When the last pause already showed an ad, the home page is told not to show

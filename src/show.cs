@@ -58,7 +58,7 @@ public class show : MonoBehaviour {
 		// A board with a positive up.y counts as landed; otherwise the trick fails and the current
 		// line is banked.
 		if(skateboard.transform.up.y>0){
-			if(CourseGlobal.course&&CourseManager.step==7){
+			if(CourseGlobal.course&&CourseManager.step==CourseManager.STEP_POP){
 				// Only plain pop shove-it variants count for the tutorial; FS and NOLLIE names do
 				// not match here.
 				if(actname=="POP SHOVE-IT"||actname=="360 POP SHOVE-IT"||actname=="540 POP SHOVE-IT"||actname=="720 POP SHOVE-IT"){

@@ -225,16 +225,16 @@ public class skate_driver : MonoBehaviour {
 
 		// The turning mission ends when turn_angle, 135 at start, has been used up and the camera
 		// is no longer turning.
-		if (CourseGlobal.course_no == 2) {
+		if (CourseGlobal.course_no == CourseGlobal.COURSE_TURN) {
 			if (turn_angle < 0 && !myCamera.turning) {
 				CourseGlobal.course_no++;
 				MusicPlayer.Play(player.mission, player.re_mission_complete);
-				UIcontroller.setPage(3);
+				UIcontroller.setPage(UIcontroller.PAGE_CONTINUE);
 			}
 		}
 
 
-		if (CourseManager.step == 4 ) {
+		if (CourseManager.step == CourseManager.STEP_OLLIE ) {
 			if (collision_check.w1 && collision_check.w2) {
 				CourseManager.comp_value++;
 				if (CourseManager.comp_value >= 1f) {
@@ -244,7 +244,7 @@ public class skate_driver : MonoBehaviour {
 		
 		}
 
-		if (CourseManager.step == 6 ) {
+		if (CourseManager.step == CourseManager.STEP_KICKFLIP ) {
 			if (collision_check.w1 && collision_check.w2) {
 				CourseManager.comp_value++;
 				if (CourseManager.comp_value >= 1f) {
@@ -258,7 +258,7 @@ public class skate_driver : MonoBehaviour {
 		/* 
 		 * 颠板滑翻（直接倒翻、倒立触地），2秒后台落到轮子，不过背板
 		 */
-		if (BoardManager.boardtype == 3 || CourseGlobal.course) {
+		if (BoardManager.boardtype == UIGlobal.SKATE_CLASS_MONTAIN || CourseGlobal.course) {
 			// An upside-down board at rest on the ground is flipped back after 2 seconds; any
 			// movement or change of state cancels the pending flip.
 			if (_transform.up.y < -0.5f && !collision_check.air) {
@@ -284,7 +284,7 @@ public class skate_driver : MonoBehaviour {
 		// During pause or playback no input or physics rules are applied; in tutorial step 4 the
 		// gesture is kept on rotate.
 		if (playback_script.pausing || playback.playbacking) {
-			if (CourseManager.step == 4) {
+			if (CourseManager.step == CourseManager.STEP_OLLIE) {
 				gesture = Gesture.rotate;
 			}
 			return;
@@ -419,7 +419,7 @@ public class skate_driver : MonoBehaviour {
 		
 		// For skate_class 1 with both wheels down and the board upright, 10% of the forward speed
 		// along the heading is removed each step, only when moving forward.
-		if (UIGlobal.skate_class == 1) {
+		if (UIGlobal.skate_class == UIGlobal.SKATE_CLASS_TIDDLER) {
 			if (collision_check.w1 && collision_check.w2) {
 				if (_transform.up.y > 0.1f) {
 					Vector3 f = Vector3.Project(_rigidbody.velocity, projection);
@@ -721,18 +721,18 @@ public class skate_driver : MonoBehaviour {
 					// The turn rate is capped at 150 either way.
 					if (Mathf.Abs((finger_pos.x - begin_touch_pos.x) * scaleX) < 150) {
 						_transform.Rotate(turn_force_r * Vector3.up * Time.deltaTime * (finger_pos.x - begin_touch_pos.x) * scaleX);
-						if (CourseManager.step == 2) {
+						if (CourseManager.step == CourseManager.STEP_TURN) {
 							CourseManager.comp_value += Mathf.Abs(turn_force_r * Time.deltaTime * (finger_pos.x - begin_touch_pos.x) * scaleX) * 0.5f;
 						}
 					} else {
 						_transform.Rotate(turn_force_r * Vector3.up * Time.deltaTime * (finger_pos.x > begin_touch_pos.x ? 150 : -150));
-						if (CourseManager.step == 2) {
+						if (CourseManager.step == CourseManager.STEP_TURN) {
 							CourseManager.comp_value += Mathf.Abs(turn_force_r * Time.deltaTime * 150 * 0.5f);
 						}
 					}
 
 					//翻轉角度
-					if (CourseGlobal.course_no == 2) {
+					if (CourseGlobal.course_no == CourseGlobal.COURSE_TURN) {
 						turn_angle -=  Mathf.Abs(turn_force_r * Time.deltaTime * (finger_pos.x - begin_touch_pos.x));
 					}
 
@@ -1028,7 +1028,7 @@ public class skate_driver : MonoBehaviour {
 									script_action.setAction(3);
 								}
 							} else{
-								if (UIGlobal.skate_class == 3) {
+								if (UIGlobal.skate_class == UIGlobal.SKATE_CLASS_MONTAIN) {
 									if (myCamera.follow_behind) {
 										_rigidbody.AddTorque(-0.002f * _transform.forward * finger_v2.x);
 									} else {
@@ -1072,13 +1072,13 @@ public class skate_driver : MonoBehaviour {
 				
 				switch (gesture) {
 				case Gesture.move:
-					if (CourseGlobal.course_no == 1) {
+					if (CourseGlobal.course_no == CourseGlobal.COURSE_MOVE) {
 						// The pushing mission counts finger lifts after a push; move_times starts
 						// at 3, so the mission completes on the fourth push.
 						if (move_times-- == 0) {
 							CourseGlobal.course_no++;
 							MusicPlayer.Play(player.mission, player.re_mission_complete);
-							UIcontroller.setPage(3);
+							UIcontroller.setPage(UIcontroller.PAGE_CONTINUE);
 						}
 					}
 					break;
@@ -1111,13 +1111,13 @@ public class skate_driver : MonoBehaviour {
 		}
 		
 		
-		if (CourseManager.step == 3) {
+		if (CourseManager.step == CourseManager.STEP_JUMP1) {
 			// Tutorial steps 3 and 5 are done once the board is more than 0.8 above its height at
 			// the last jump; height_before_jump starts at 100 so this cannot pass before any jump.
 			if (_transform.position.y - height_before_jump > 0.8f) {
 				CourseManager.instance.MoveDone();
 			}
-		} else if (CourseManager.step == 5) {
+		} else if (CourseManager.step == CourseManager.STEP_JUMP2) {
 			if (_transform.position.y - height_before_jump > 0.8f) {
 				CourseManager.instance.MoveDone();
 			}
@@ -1140,7 +1140,7 @@ public class skate_driver : MonoBehaviour {
 		string name3 = obj3.name;
 		string name4 = obj4.name;
 		
-		if (UIGlobal.skate_class == 3) {
+		if (UIGlobal.skate_class == UIGlobal.SKATE_CLASS_MONTAIN) {
 			if (name == name_wheel1) {
 				return Area.area1;
 			}

@@ -48,9 +48,9 @@ public class touchplay : MonoBehaviour {
             }
         }
         // Leaves page 0 once this object's own clip has stopped.
-        if (!animation.isPlaying && UIGlobal.page == 0)
+        if (!animation.isPlaying && UIGlobal.page == UIGlobal.PAGE_NONE)
         {
-            UIGlobal.setPage(1);
+            UIGlobal.setPage(UIGlobal.PAGE_HOME);
         }
 	}
 }
