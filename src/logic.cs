@@ -573,10 +573,10 @@ public class logic : MonoBehaviour {
 			}else if ( _name == name_goldflash || _name == name_dealmission){
 				// dealmission_no is the on-screen row (0..3). dt_show maps that row to a task
 				// index, and dt_phases gives the task's state: 1 accept, 2 play, 3 collect reward.
-				int iii = DTGlobal.dt_show[dealmission_no];
-				int type = DTGlobal.dt_phases[iii];
+				int dt_no = DTGlobal.dt_show[dealmission_no];
+				int type = DTGlobal.dt_phases[dt_no];
 				if ( type == DTGlobal.DT_OPEN){
-					DTGlobal.Accept_dt(iii);
+					DTGlobal.Accept_dt(dt_no);
 					pc.dtdones[dealmission_no].active = false;
 					pc.golds[dealmission_no].transform.position 
 						= new Vector3(pc.golds[dealmission_no].transform.position.x
@@ -589,7 +589,7 @@ public class logic : MonoBehaviour {
 						, 1);
 				}else if ( type == DTGlobal.DT_DOING){
 					//play level
-					if ( DTGlobal.dt_sences[iii] == 0){
+					if ( DTGlobal.dt_sences[dt_no] == 0){
 						// Scene 0 means "any park", so the highest-numbered owned park from 8 down
 						// to 1 is picked.
 						for ( int i=8; i>=1;i-- ){
@@ -601,8 +601,8 @@ public class logic : MonoBehaviour {
 							}
 						}
 					}else{
-						if ( Global.hasPark(DTGlobal.dt_sences[iii])){
-							UIGlobal.park_no = DTGlobal.dt_sences[iii];
+						if ( Global.hasPark(DTGlobal.dt_sences[dt_no])){
+							UIGlobal.park_no = DTGlobal.dt_sences[dt_no];
 							MusicPlayer.Play(player.button, player.qt_stage_go);
 							letsgo = true;
 						}
@@ -616,8 +616,8 @@ public class logic : MonoBehaviour {
 						new Vector3(0.43f, -0.12f, 0),
 						new Vector3(0.43f, -0.27f, 0)
 					};
-					pc.fly(DTGlobal.dt_rewards[iii], get1[dealmission_no]);
-					DTGlobal.GetReward_dt(iii);
+					pc.fly(DTGlobal.dt_rewards[dt_no], get1[dealmission_no]);
+					DTGlobal.GetReward_dt(dt_no);
 					pc.dtdones[dealmission_no].active = true;
 					pc.golds[dealmission_no].transform.position 
 						= new Vector3(pc.golds[dealmission_no].transform.position.x
@@ -642,7 +642,7 @@ public class logic : MonoBehaviour {
 						, 0.3f);
 					
 					pc.greenbgs[dealmission_no].active = false;
-					DTGlobal.GetReward_dt(iii);
+					DTGlobal.GetReward_dt(dt_no);
 				}
 			}else if ( _name == name_buypark){
 				if ( GameController.currentActivity!=null){
